@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no logic.
+/// </summary>
+public class jRankingManager : MonoBehaviour 
+{
+}
