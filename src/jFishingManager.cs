@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The fisherman, fishnet and bait upgrades.
+/// </summary>
+public class jFishingManager : MonoBehaviour {
+
+	public void showFishing() {
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The store review request.
+/// </summary>
+public class jReviewManager : MonoBehaviour {
+}
