@@ -1,5 +1,10 @@
+using UnityEngine;
+using System.Collections;
+
 /// <summary>
-/// Knows the current scene and moves between scenes.
+/// Lives from scBase on and moves between scenes. When scBase starts it sets the locale and the
+/// ghost shop values, then goes to the intro the first time (and marks the intro shown), else to
+/// the start scene. The intro is started once its scene is up.
 /// </summary>
 public class jUIManager : MonoSingleton<jUIManager> {
 
@@ -11,12 +16,39 @@ public class jUIManager : MonoSingleton<jUIManager> {
 		scMain
 	}
 
-	public SCENELIST cur_scene;
+	public SCENELIST cur_scene = SCENELIST.scBase;
+
+	void Awake() {
+		DontDestroyOnLoad(gameObject);
+	}
+
+	void Start() {
+		jUserDefine.localeCode = isJapanese() ? "ja" : "en";
+		jUserDefine.ghostShopItemValue_Treasure = ((100 + jUserData.inst.getGhostShopItemValue(3)) / 100f);
+		jUserDefine.ghostShopItemValue_Material = jUserData.inst.getGhostShopItemValue(5) * 150;
+
+		if (!jUserData.inst.getShownIntro()) {
+			jUserData.inst.setShownIntro(true);
+			gotoScene(SCENELIST.scIntro);
+		} else {
+			gotoScene(SCENELIST.scStart);
+		}
+	}
 
 	public static void gotoScene(SCENELIST scene) {
+		inst.cur_scene = scene;
+		inst.StartCoroutine(inst.loadScene(scene));
+	}
+
+	IEnumerator loadScene(SCENELIST scene) {
+		yield return Application.LoadLevelAsync(scene.ToString());
+
+		if (scene == SCENELIST.scIntro) {
+			jIntroManager.inst.initIntro();
+		}
 	}
 
 	public bool isJapanese() {
-		return false;
+		return Application.systemLanguage == SystemLanguage.Japanese;
 	}
 }

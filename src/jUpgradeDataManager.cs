@@ -1,15 +1,19 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The upgrade tables, one UpgradeData row per level.
+/// The upgrade tables, one UpgradeData row per level (row level - 1 is that level).
 /// </summary>
 public static class jUpgradeDataManager {
 
 	public static List<UpgradeData> getUpgradeData_Fishery() {
-		return new List<UpgradeData>();
+		return read("UpgradeData_Fishery");
 	}
 
 	public static List<UpgradeData> getUpgradeData_FishBoat() {
-		return new List<UpgradeData>();
+		return read("UpgradeData_FishBoat");
+	}
+
+	private static List<UpgradeData> read(string name) {
+		return XmlParser.Read<UpgradeData>(jUserDefine.localeCode + "/" + name, false, false);
 	}
 }

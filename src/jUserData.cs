@@ -33,6 +33,10 @@ public class jUserData : MonoSingleton<jUserData> {
 		return false;
 	}
 
+	public bool getShownIntro() {
+		return false;
+	}
+
 	public void setShownIntro(bool isShown) {
 	}
 

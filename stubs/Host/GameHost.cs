@@ -171,6 +171,8 @@ public class GameHost
 	{
 		if (!g.activeInHierarchy) return;
 		var sb = new StringBuilder(new string(' ', depth * 2)).Append(g.name);
+		Vector3 at = g.transform.localPosition;
+		if (at != Vector3.zero) sb.Append(" at (").Append(at.x).Append(", ").Append(at.y).Append(')');
 		UILabel label = g.GetComponent<UILabel>();
 		if (label != null) sb.Append(" \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
 		UISprite sprite = g.GetComponent<UISprite>();

@@ -16,16 +16,45 @@ public static partial class Scenes
 
 	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
+	static T Add<T>(Transform parent, string name) where T : Component
+	{
+		var g = new GameObject(name);
+		g.transform.SetParent(parent);
+		return g.AddComponent<T>();
+	}
+
 	static void Logo()
 	{
 		Add<jLogoManager>("jLogoManager");
 	}
 
-	static void Base() { }
+	/// <summary>The managers that live through scene loads, under jUIManager, which keeps itself.</summary>
+	static void Base()
+	{
+		Transform root = Add<jUIManager>("jUIManager").transform;
+		Add<jAudioManager>(root, "jAudioManager");
+		Add<jUserData>(root, "jUserData");
+		Add<jFishAndMaterialData>(root, "jFishAndMaterialData");
+		Add<jParseManager>(root, "jParseManager");
+		Add<jFadeIOManager>(root, "jFadeIOManager").object_Fade.SetActive(false);
+		AddPopups(root);
+	}
 
-	static void Intro() { }
+	static void Intro()
+	{
+		var intro = Add<jIntroManager>("jIntroManager");
+		var anim = intro.object_Intro.AddComponent<Animation>();
+		anim.AddClip(new AnimationClip { length = 2f }, "CloseIntro");
+	}
 
-	static void StartScene() { }
+	static void StartScene()
+	{
+		var button = new GameObject("jStartButton");
+		button.AddComponent<UISprite>();
+		button.AddComponent<UIButton>();
+		button.AddComponent<jStartButton>();
+		Add<jStartPadak>("jStartPadak");
+	}
 
 	static void MainScene() { }
 }
