@@ -93,17 +93,20 @@ public class GameHost
 	static GameObject FindActive(string name) { return Active().FirstOrDefault(g => g.name == name); }
 
 	/// <summary>A tap: the method found by name on the target (a GameObject's name, or a component
-	/// type's name), private ones too, as Unity's SendMessage does. A returned value is printed.</summary>
+	/// type's name), private ones too, as Unity's SendMessage does; or a static method of a class of
+	/// that name. A returned value is printed.</summary>
 	static void Call(string target, string method, List<string> args, TextWriter output)
 	{
 		IEnumerable<Component> candidates;
 		GameObject go = FindActive(target);
 		if (go != null) candidates = go.GetComponents(typeof(Component));
 		else candidates = Active().SelectMany(g => g.GetComponents(typeof(Component))).Where(c => c.GetType().Name == target).Take(1);
-		foreach (Component c in candidates)
+		Type staticType = candidates.Any() ? null : AppDomain.CurrentDomain.GetAssemblies()
+			.Select(a => a.GetType(target)).FirstOrDefault(t => t != null && !typeof(Component).IsAssignableFrom(t));
+		foreach (object c in staticType != null ? new object[] { null } : candidates.ToArray<object>())
 		{
-			MethodInfo m = FindMethod(c.GetType(), method, args.Count);
-			if (m == null) continue;
+			MethodInfo m = FindMethod(staticType ?? c.GetType(), method, args.Count);
+			if (m == null || (c == null && !m.IsStatic)) continue;
 			object[] values;
 			try { values = m.GetParameters().Select((p, i) => Convert(p, i < args.Count ? args[i] : null)).ToArray(); }
 			catch (Exception e) { output.WriteLine("call: " + e.Message); return; }
@@ -114,7 +117,7 @@ public class GameHost
 			else if (m.ReturnType != typeof(void)) output.WriteLine("= " + Format(result));
 			return;
 		}
-		output.WriteLine(candidates.Any() ? "call: no method " + method + " on " + target : "call: no active object or component named " + target);
+		output.WriteLine(candidates.Any() || staticType != null ? "call: no method " + method + " on " + target : "call: no active object or component named " + target);
 	}
 
 	static MethodInfo FindMethod(Type type, string name, int argCount)
