@@ -12,6 +12,7 @@ public static partial class Scenes
 		Engine.RegisterScene("scIntro", Intro);
 		Engine.RegisterScene("scStart", StartScene);
 		Engine.RegisterScene("scMain", MainScene);
+		MainPrefabs();
 	}
 
 	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
@@ -56,5 +57,4 @@ public static partial class Scenes
 		Add<jStartPadak>("jStartPadak");
 	}
 
-	static void MainScene() { }
 }
