@@ -52,6 +52,12 @@ public static partial class Scenes
 		MainPopupMenu(main.popupMenuManager);
 		MainPuzzle(main.puzzleManager);
 		MainAppellation(main.appellationManager);
+		MainFishing(main);
+		MainMenus(main);
+		MainMeta(main);
+		MainSeaEvents(main);
+		MainGhostShop(main);
+		MainPets(main);
 		Hide(main.backButtonPopupManager.object_Popup, main.premiumPopupManager.object_PremiumPopup, main.midCheckManager.object_MidCheck,
 			main.ghostShopManager.object_GhostShop);
 	}
