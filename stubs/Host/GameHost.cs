@@ -150,7 +150,8 @@ public class GameHost
 	static string Format(object value)
 	{
 		if (value == null) return "null";
-		if (value is IDictionary) return string.Join(", ", ((IDictionary)value).Cast<DictionaryEntry>().Select(e => e.Key + ":" + Format(e.Value)));
+		var map = value as IDictionary;
+		if (map != null) return string.Join(", ", map.Keys.Cast<object>().Select(k => k + ":" + Format(map[k])));
 		if (value is IEnumerable && !(value is string)) return string.Join(", ", ((IEnumerable)value).Cast<object>().Select(Format));
 		if (value is IFormattable) return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
 		return value.ToString();
