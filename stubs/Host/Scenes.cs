@@ -54,6 +54,8 @@ public static partial class Scenes
 		button.AddComponent<UIButton>();
 		button.AddComponent<jStartButton>();
 		Add<jStartPadak>("jStartPadak");
+		var backup = Add<jDataBackupManager>("jDataBackupManager");
+		Hide(backup.object_DataBackup, backup.object_Reg, backup.object_Backup, backup.object_Restore);
 	}
 
 	static void MainScene() { }
