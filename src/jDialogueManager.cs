@@ -6,7 +6,8 @@ using System.Collections.Generic;
 /// The story dialogue: characters, name box, text and up to two answer buttons, the Next button and
 /// the ghost shop's double-sale button and sale table. The text shows at once. showDialogue puts up
 /// a new line and takes away the previous line's buttons and table; each button appears after its
-/// delay, and a tap hides the buttons, then calls the button's callback with its param.
+/// delay, and a tap hides the buttons, then calls the button's callback with its param (the
+/// double-sale button leaves them up).
 /// </summary>
 public class jDialogueManager : MonoSingleton<jDialogueManager> {
 
@@ -143,8 +144,9 @@ public class jDialogueManager : MonoSingleton<jDialogueManager> {
 		clicked(callbackNext, null);
 	}
 
+	// The double sale may be refused (too few jewels), so its tap leaves the choices up.
 	public void clickedButton_GhostShop() {
-		clicked(callbackGhostShop, null);
+		callbackGhostShop(null);
 	}
 
 	private void clicked(DIALOGUE_CALLBACK callback, object param) {
