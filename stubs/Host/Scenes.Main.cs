@@ -21,16 +21,16 @@ public static partial class Scenes
 	{
 		var main = Add<jMainManager>("jMainManager");
 
-		Under(main.object_Buttons_Top, main.object_Buttons_Top_Money, main.object_Buttons_Top_Money_Bg, main.object_Buttons_Top_Others);
-		Under(main.object_Buttons_Top_Money, main.label_Gold.gameObject, main.label_Jewel.gameObject);
-		Under(main.object_Buttons_Side, main.object_Button_Fishery, main.object_Button_FishBowl, main.object_Blind_FishBowl,
+		Put(main.object_Buttons_Top, main.object_Buttons_Top_Money, main.object_Buttons_Top_Money_Bg, main.object_Buttons_Top_Others);
+		Put(main.object_Buttons_Top_Money, main.label_Gold.gameObject, main.label_Jewel.gameObject);
+		Put(main.object_Buttons_Side, main.object_Button_Fishery, main.object_Button_FishBowl, main.object_Blind_FishBowl,
 			main.object_Button_Left, main.object_Button_PremiumBox, main.grid_Back.gameObject, main.label_Lottery.gameObject);
-		Under(main.object_Button_Left, main.object_Button_Quest2, main.object_Button_Quest3);
-		Under(main.object_Button_Fishery, main.sprite_Fishery.gameObject, main.label_FisheryLevel.gameObject, main.label_FisheryPercent.gameObject);
-		Under(main.object_Button_FishBowl, main.object_FishBowl_BerryMark);
-		Under(main.grid_Back.gameObject, main.object_Button_Back);
-		Under(main.object_Island, main.label_IslandName.gameObject, main.appellationManager.object_StoryBottle, main.appellationManager.object_Treasure);
-		Under(main.object_ShipBase, main.object_FishBoat);
+		Put(main.object_Button_Left, main.object_Button_Quest2, main.object_Button_Quest3);
+		Put(main.object_Button_Fishery, main.sprite_Fishery.gameObject, main.label_FisheryLevel.gameObject, main.label_FisheryPercent.gameObject);
+		Put(main.object_Button_FishBowl, main.object_FishBowl_BerryMark);
+		Put(main.grid_Back.gameObject, main.object_Button_Back);
+		Put(main.object_Island, main.label_IslandName.gameObject, main.appellationManager.object_StoryBottle, main.appellationManager.object_Treasure);
+		Put(main.object_ShipBase, main.object_FishBoat);
 		Child(main.object_ShipBase, "Object_ShipParent");
 
 		Anim(main.object_ShipBase, "ShipReset", "ArriveIsland");
@@ -46,7 +46,8 @@ public static partial class Scenes
 			main.object_SpecialCharacter[i].AddComponent<jFisherMan>();
 		}
 		Hide(main.object_Island, main.object_ShadowBox, main.object_Button_GoldTurtle, main.object_Button_SpecialCharacter,
-			main.object_Buttons_Top_Money_Bg, main.object_FishBowl_BerryMark, main.camShake);
+			main.object_Buttons_Top_Money_Bg, main.object_FishBowl_BerryMark);
+		main.camShake.enabled = false;
 		foreach (GameObject g in main.object_SpecialCharacter) g.SetActive(false);
 
 		MainPopupMenu(main.popupMenuManager);
@@ -58,19 +59,20 @@ public static partial class Scenes
 		MainSeaEvents(main);
 		MainGhostShop(main);
 		MainPets(main);
-		Hide(main.backButtonPopupManager.object_Popup, main.premiumPopupManager.object_PremiumPopup, main.midCheckManager.object_MidCheck,
+		Put(main.dripPopupManager.object_DripPopup, main.dripPopupManager.label_Ment, main.dripPopupManager.sprite_Face);
+		Hide(main.dripPopupManager.object_DripPopup, main.backButtonPopupManager.object_Popup, main.premiumPopupManager.object_PremiumPopup, main.midCheckManager.object_MidCheck,
 			main.ghostShopManager.object_GhostShop);
 	}
 
 	static void MainPopupMenu(jPopupMenuManager menu)
 	{
-		Under(menu.object_PopupMenu, menu.label_Title.gameObject, menu.label_Distance.gameObject, menu.object_NormalBg, menu.object_NormalBgBorder,
+		Put(menu.object_PopupMenu, menu.label_Title.gameObject, menu.label_Distance.gameObject, menu.object_NormalBg, menu.object_NormalBgBorder,
 			menu.object_Map, menu.object_Fishery, menu.object_FishBoat, menu.object_Fishing, menu.object_MatTransformer);
-		Under(menu.object_Map, menu.fishMapManager.gameObject);
-		Under(menu.object_Fishery, menu.fisheryManager.gameObject);
-		Under(menu.object_FishBoat, menu.fishBoatManager.gameObject);
-		Under(menu.object_Fishing, menu.fishingManager.gameObject);
-		Under(menu.object_MatTransformer, menu.transformerManager.gameObject);
+		Put(menu.object_Map, menu.fishMapManager.gameObject);
+		Put(menu.object_Fishery, menu.fisheryManager.gameObject);
+		Put(menu.object_FishBoat, menu.fishBoatManager.gameObject);
+		Put(menu.object_Fishing, menu.fishingManager.gameObject);
+		Put(menu.object_MatTransformer, menu.transformerManager.gameObject);
 		var items = new jMatTransformerItem[jUserData.Material_Index_Max - 1];
 		for (int i = 0; i < items.Length; i++)
 		{
@@ -102,48 +104,18 @@ public static partial class Scenes
 			puzzle.object_puzzleButton[t - 1] = button.AddComponent<jPuzzleTabButton>();
 		}
 		puzzle.object_RewardButton.AddComponent<TweenScale>();
-		Under(puzzle.object_Puzzle, puzzle.label_RewardState.gameObject, puzzle.label_Reward.gameObject, puzzle.object_Blind,
+		Put(puzzle.object_Puzzle, puzzle.label_RewardState.gameObject, puzzle.label_Reward.gameObject, puzzle.object_Blind,
 			puzzle.object_Complete, puzzle.object_RewardButton);
 		Hide(puzzle.object_Puzzle);
 	}
 
 	static void MainAppellation(jAppellationManager appellation)
 	{
-		Under(appellation.object_Appellation, appellation.object_PuzzleAndLottery, appellation.object_Story);
-		Under(appellation.object_PuzzleAndLottery, appellation.sprite_Puzzle.gameObject, appellation.label_Desc1.gameObject);
-		Under(appellation.object_Story, appellation.tw_Story.gameObject, appellation.label_Story.gameObject, appellation.label_Title.gameObject);
+		Put(appellation.object_Appellation, appellation.object_PuzzleAndLottery, appellation.object_Story);
+		Put(appellation.object_PuzzleAndLottery, appellation.sprite_Puzzle.gameObject, appellation.label_Desc1.gameObject);
+		Put(appellation.object_Story, appellation.tw_Story.gameObject, appellation.label_Story.gameObject, appellation.label_Title.gameObject);
 		Anim(appellation.object_PuzzleAndLottery, "ShowPuzzleAndLottery1", "ShowPuzzleAndLottery2");
 		Anim(appellation.object_StoryBottle);
 		Hide(appellation.object_Appellation, appellation.object_PuzzleAndLottery, appellation.object_Story);
-	}
-
-	// ---- helpers for the builders ----
-
-	static void Under(GameObject parent, params GameObject[] children)
-	{
-		foreach (GameObject c in children) c.transform.SetParent(parent.transform);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		var g = new GameObject(name);
-		g.transform.SetParent(parent.transform);
-		return g;
-	}
-
-	static Animation Anim(GameObject g, params string[] clips)
-	{
-		var anim = g.AddComponent<Animation>();
-		foreach (string c in clips) anim.GetClip(c);
-		return anim;
-	}
-
-	static void Hide(params Object[] objects)
-	{
-		foreach (Object o in objects)
-		{
-			if (o is GameObject) ((GameObject)o).SetActive(false);
-			else if (o is Behaviour) ((Behaviour)o).enabled = false;
-		}
 	}
 }

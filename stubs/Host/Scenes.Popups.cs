@@ -23,17 +23,4 @@ public static partial class Scenes
 		Put(p.object_Button_Cancel, p.label_Cancel);
 		Hide(p.object_Popup);
 	}
-
-	static GameObject Of(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
-
-	/// <summary>Moves the wired children under parent, as the editor's hierarchy has them.</summary>
-	static void Put(GameObject parent, params Object[] children)
-	{
-		foreach (Object c in children) Of(c).transform.SetParent(parent.transform);
-	}
-
-	static void Hide(params Object[] objects)
-	{
-		foreach (Object o in objects) Of(o).SetActive(false);
-	}
 }

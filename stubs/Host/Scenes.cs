@@ -59,4 +59,33 @@ public static partial class Scenes
 		Hide(backup.object_DataBackup, backup.object_Reg, backup.object_Backup, backup.object_Restore);
 	}
 
+	// ---- helpers for the builders ----
+
+	static GameObject Of(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
+
+	/// <summary>Moves the wired children under parent, as the editor's hierarchy has them.</summary>
+	static void Put(GameObject parent, params Object[] children)
+	{
+		foreach (Object c in children) Of(c).transform.SetParent(parent.transform);
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		var g = new GameObject(name);
+		g.transform.SetParent(parent.transform);
+		return g;
+	}
+
+	/// <summary>An Animation with the named clips (1 s each).</summary>
+	static Animation Anim(GameObject g, params string[] clips)
+	{
+		var anim = g.AddComponent<Animation>();
+		foreach (string c in clips) anim.GetClip(c);
+		return anim;
+	}
+
+	static void Hide(params Object[] objects)
+	{
+		foreach (Object o in objects) Of(o).SetActive(false);
+	}
 }
