@@ -13,6 +13,12 @@ public static class jUpgradeDataManager {
 		return read("UpgradeData_FishBoat");
 	}
 
+	public static List<UpgradeData> getUpgradeData_FisherMan() { return read("UpgradeData_FisherMan"); }
+
+	public static List<UpgradeData> getUpgradeData_FishNet() { return read("UpgradeData_FishNet"); }
+
+	public static List<UpgradeData> getUpgradeData_Bait() { return read("UpgradeData_Bait"); }
+
 	private static List<UpgradeData> read(string name) {
 		return XmlParser.Read<UpgradeData>(jUserDefine.localeCode + "/" + name, false, false);
 	}

@@ -73,7 +73,7 @@ public static partial class Scenes
 		Put(menu.object_FishBoat, menu.fishBoatManager.gameObject);
 		Put(menu.object_Fishing, menu.fishingManager.gameObject);
 		Put(menu.object_MatTransformer, menu.transformerManager.gameObject);
-		var items = new jMatTransformerItem[jUserData.Material_Index_Max - 1];
+		var items = new jMatTransformerItem[jUserData.Material_Index_Max];
 		for (int i = 0; i < items.Length; i++)
 		{
 			items[i] = Add<jMatTransformerItem>(menu.transformerManager.transform, "TransformerItem" + (i + 1).ToString("00"));
