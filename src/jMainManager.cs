@@ -342,7 +342,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
         jUserData.inst.addGold(100000, true);
 
         if( jUIManager.inst.isJapanese() ) {
-            jDialogueManager.inst.showDialogue( string.Empty, "100,000万ゴールドをゲットしました。\n受け取った黒真珠を用いて幽霊商店で能力数値を高めてみてね！", true );
+            jDialogueManager.inst.showDialogue( string.Empty, "100,000ゴールドをゲットしました。\n受け取った黒真珠を用いて幽霊商店で能力数値を高めてみてね！", true );
             jDialogueManager.inst.showButton1( "航海を続ける", Color.green, clickedButton_FirstReset_Continue );
             jDialogueManager.inst.showButton2( "幽霊商店訪問", Color.yellow, clickedButton_FirstReset_GhostShop );
         } else {
