@@ -246,7 +246,7 @@ public class jPet : MonoBehaviour {
             }
             else if (petIndex == 2)
             {
-                label_Info_Desc1.text = "1 Sawedged Perch in " + Data_Pet[currentPetLevel - 1].effect + "minutes";
+                label_Info_Desc1.text = "1 Sawedged Perch in " + Data_Pet[currentPetLevel - 1].effect + " minutes";
                 label_Info_Desc2.text = string.Empty;
             }
             else if (petIndex == 3)
