@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using Parse;
 
 /// <summary>
-/// The player's main Parse record, one property per key.
+/// The player's main Parse record, one property per key. A new one carries an empty name, which
+/// is all a load of a fresh (overwritten) record reads: it goes to the name entry.
 /// </summary>
 public class UserData : ParseObject {
+
+	public UserData() { UserData_Name = string.Empty; }
 
 	public string UserID { get { return GetProperty<string>(); } set { SetProperty(value); } }
 	public string UserData_Name { get { return GetProperty<string>(); } set { SetProperty(value); } }

@@ -250,12 +250,10 @@ public class jParseManager : MonoBehaviour {
                     jUserData.inst.setMastersItemLevel(itemLevel, i + 1);
                 }
 
-                // This list is applied through setMastersItemLevel, so it overwrites the levels
-                // set by the loop above.
                 IList<object> mastersItemValueList = obj.Get<List<object>>("UserData_MastersItem_Value");
                 for (int i = 0; i < mastersItemValueList.Count; i++) {
-                    int itemLevel = System.Convert.ToInt32(mastersItemValueList[i]);
-                    jUserData.inst.setMastersItemLevel(itemLevel, i + 1);
+                    int itemValue = System.Convert.ToInt32(mastersItemValueList[i]);
+                    jUserData.inst.setMastersItemValue(itemValue, i + 1);
                 }
 
                 isSaveIng_UserData = false;

@@ -25,7 +25,8 @@ public class CoreTests
 	public void TheStartSceneFollowsTheDeviceLanguage(string language, string japanese, string sprite, string padak)
 	{
 		using var play = new Play(language);
-		string output = play.Run("wait 2\ncall jIntroManager endIntro\nwait 2.3\ncall jUIManager isJapanese\nshow");
+		string output = play.Run("wait 2\ncall jIntroManager endIntro\nwait 2.3\ncall jStartManager clickedButton_Guest\nwait 0.1\n" +
+			"call input_Name set_value Kai\ncall jStartManager clickedButton_Name\ncall jUIManager isJapanese\nshow");
 		Assert.Contains("= " + japanese, output);
 		Assert.Contains("jStartButton [" + sprite + "]", output);
 		Assert.Contains("jStartPadak " + padak, output);

@@ -11,6 +11,7 @@ public class PopupTests
 	{
 		using var play = new Play();
 		string[] shows = play.Run(ToStart + @"
+call jDataBackupManager showDataBackup
 call input_Reg_Id set_value a@b.c
 call input_Reg_Pw1 set_value secret1
 call input_Reg_Pw2 set_value secret2

@@ -50,13 +50,27 @@ public static partial class Scenes
 
 	static void StartScene()
 	{
-		var button = new GameObject("jStartButton");
+		var start = Add<jStartManager>("jStartManager");
+		GameObject button = start.object_Start;
+		button.name = "jStartButton";
 		button.AddComponent<UISprite>();
 		button.AddComponent<UIButton>();
 		button.AddComponent<jStartButton>();
-		Add<jStartPadak>("jStartPadak");
-		var backup = Add<jDataBackupManager>("jDataBackupManager");
-		Hide(backup.object_DataBackup, backup.object_Reg, backup.object_Backup, backup.object_Restore);
+		Add<jStartPadak>(button.transform, "jStartPadak");
+		foreach (string b in new[] { "Button_GPG", "Button_GameCenter", "Button_Facebook", "Button_Guest" }) Child(start.object_LoginButtons, b);
+		Put(start.object_Buttons, button, start.object_Name, start.object_LoginButton);
+		Child(start.object_Buttons, "Button_Backup");
+		Child(start.object_Buttons, "Button_Letters");
+		Put(start.object_Name, start.input_Name);
+		Child(start.gameObject, "Button_Restore");
+		var backup = start.dataBackupManager;
+		Put(backup.object_DataBackup, backup.object_Reg, backup.object_Backup, backup.object_Restore);
+		Put(backup.object_Reg, backup.input_Reg_Id, backup.input_Reg_Pw1, backup.input_Reg_Pw2);
+		Put(backup.object_Backup, backup.label_Backup_Id, backup.label_Backup_LastTime);
+		Put(backup.object_Restore, backup.input_Restore_Id, backup.input_Restore_Pw);
+		Hide(start.object_LoginButtons, start.object_Buttons, start.object_LoginButton, start.object_Name,
+			backup.object_DataBackup, backup.object_Reg, backup.object_Backup, backup.object_Restore);
+		StartPrefabs();
 	}
 
 	// ---- helpers for the builders ----
