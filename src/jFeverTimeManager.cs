@@ -1,10 +1,26 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
-/// Sea event: faster fishing for a while.
+/// Fever time, from the gold turtle: the fishermen fish twice as fast for 30 s while the label
+/// counts down, then the speed goes back to 1 and the object removes itself. It is started without
+/// eventPlay, so it leaves the event flag alone (no eventEnd).
 /// </summary>
 public class jFeverTimeManager : MonoBehaviour {
 
+	public UILabel label_Time;
+
 	public void startFeverTime() {
+		jMainManager.inst.fisherManManager.setFishingSpeed(2f);
+		StartCoroutine(feverTime());
+	}
+
+	private IEnumerator feverTime() {
+		for (int s = 30; s > 0; s--) {
+			label_Time.text = (jUIManager.inst.isJapanese() ? "フィーバータイム x2  " : "Fever time x2  ") + s + "s";
+			yield return new WaitForSeconds(1f);
+		}
+		jMainManager.inst.fisherManManager.setFishingSpeed(1f);
+		Destroy(gameObject);
 	}
 }
