@@ -252,8 +252,8 @@ public class jParseManager : MonoBehaviour {
 
                 IList<object> mastersItemValueList = obj.Get<List<object>>("UserData_MastersItem_Value");
                 for (int i = 0; i < mastersItemValueList.Count; i++) {
-                    int itemValue = System.Convert.ToInt32(mastersItemValueList[i]);
-                    jUserData.inst.setMastersItemValue(itemValue, i + 1);
+                    int itemLevel = System.Convert.ToInt32(mastersItemValueList[i]);
+                    jUserData.inst.setMastersItemValue(itemLevel, i + 1);
                 }
 
                 isSaveIng_UserData = false;
