@@ -208,7 +208,11 @@ public class jUserData : MonoSingleton<jUserData> {
 	}
 
 	public void setLevel(int level) {
+		int rise = level - getLevel();
 		ES2.Save(level, UserData_DistanceLevel);
+		if (rise > 0) {
+			jAchievementManager.inst.addAchievementCount(jAchievementManager.Achievement_Island, rise);
+		}
 	}
 
 	public int getResetCount() {
@@ -221,6 +225,7 @@ public class jUserData : MonoSingleton<jUserData> {
 
 	public void addResetCount() {
 		setResetCount(getResetCount() + 1);
+		jAchievementManager.inst.addAchievementCount(jAchievementManager.Achievement_Voyage, 1);
 	}
 
 	public int getFishBoatSpeed() {

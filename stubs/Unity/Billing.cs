@@ -18,14 +18,11 @@ public class BecomeInappManager : SA_Singleton<BecomeInappManager>
 public class FenrivikBilling
 {
 	public static readonly FenrivikBilling Instance = new FenrivikBilling();
-	public static readonly string[] InAppProducts = MakeProducts(20);
-
-	static string[] MakeProducts(int count)
-	{
-		var ids = new string[count];
-		for (int i = 0; i < count; i++) ids[i] = "product_" + i.ToString("00");
-		return ids;
-	}
+	/// <summary>By index: 0-2 gold packs, 3-5 jewel packs, 14-16 special fishermen 1-3 (13 + slot, as
+	/// the premium popup asks); 6-13 are not sold in this version.</summary>
+	public static readonly string[] InAppProducts = {
+		"bf_gold_1", "bf_gold_2", "bf_gold_3", "bf_jewel_1", "bf_jewel_2", "bf_jewel_3",
+		"", "", "", "", "", "", "", "", "bf_spm_1", "bf_spm_2", "bf_spm_3" };
 
 	public void InappPurchaseProduct(string productId)
 	{
