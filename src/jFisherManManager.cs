@@ -78,6 +78,7 @@ public class jFisherManManager : MonoBehaviour {
 		// 1-based species; the counts' refresh shows the fishery percent and the converter.
 		int fish = pick(jFishAndMaterialData.inst.getFishData(), jUserData.inst.getBaitLevel());
 		jUserData.inst.setFishCount(jUserData.inst.getFishCount(fish) + 1, fish, true);
+		jAchievementManager.inst.addAchievementCount(jAchievementManager.Achievement_Catch, 1);
 		if (Random.Range(0, 1000) < Material_Chance + jUserDefine.ghostShopItemValue_Material) {
 			jUserData.inst.addMaterialCount(pick(jFishAndMaterialData.inst.getMaterialData(), jUserData.inst.getFishNetLevel()), 1, true);
 		}

@@ -3,7 +3,7 @@ using Xunit;
 public class GhostShopTests
 {
 	// A returning player in the main scene; Main(...) sets values first.
-	static string In(string set) => "wait 2\ncall jUserData setShownTutorial true\n" + set + "\ncall jUIManager gotoScene scMain\nwait 3\n";
+	static string In(string set) => Play.ToMain(set);
 	// From the shop's first choice to the captain's offer (or refusal).
 	const string ToOffer = "call jMidCheckManager clickedButton_GhostShop\ncall jDialogueManager clickedButton_1\nwait 0.2\ncall jDialogueManager clickedButton_Next\nwait 0.2\ncall jDialogueManager clickedButton_Next\nwait 0.2\n";
 

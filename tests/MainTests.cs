@@ -24,6 +24,7 @@ call jUIManager gotoScene scMain
 wait 1
 show jMainManager
 wait 0.5
+call midCheckManager clickedButton_Close
 show jMainManager
 call jMainManager IsInvoking showSeaEvent_Rand"));
 		Assert.DoesNotContain("object_Buttons_Side", shows[1]);
@@ -70,7 +71,9 @@ call jMainManager IsInvoking showSeaEvent_Rand"));
 		string output = play.Run(Returning + @"call jUserData setFisherManLevel 9
 call jUserData setGhostShopItemValue 5 5 true
 call jUIManager gotoScene scMain
-wait 7.5
+wait 1.5
+call midCheckManager clickedButton_Close
+wait 6
 call jUserData getCatchCount
 call jUserData getFishCount 1
 call jUserData getFishCount 2

@@ -3,7 +3,7 @@ using Xunit;
 public class MenuTests
 {
 	// A returning player on the main screen; set values come before it.
-	static string ToMain(string set) { return "wait 2\ncall jUserData setShownTutorial true\n" + set + "\ncall jUIManager gotoScene scMain\nwait 3\n"; }
+	static string ToMain(string set) { return Play.ToMain(set); }
 
 	[Fact]
 	public void MenusSellAndUpgradeForGoldWithBadgesAndTooLittleGoldChangesNothing()

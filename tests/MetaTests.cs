@@ -2,9 +2,8 @@ using Xunit;
 
 public class MetaTests
 {
-	// A returning player's main scene, the day's free charge closed.
 	static string ToMain(string before = "", string after = "call midCheckManager clickedButton_Close\n") =>
-		"wait 2\ncall jUserData setShownTutorial true\n" + before + "call jUIManager gotoScene scMain\nwait 3\n" + after;
+		Play.ToMain(before).Replace("call midCheckManager clickedButton_Close\n", after);
 	// No island or sea event takes the screen.
 	const string Still = "call jUserData setFishBoatSpeed 0\ncall jMainManager CancelInvoke showSeaEvent_Rand\n";
 	const string AllFishermen = "call jUserData setSpecialFisherman_New 1\ncall jUserData setSpecialFisherman_New 2\ncall jUserData setSpecialFisherman_New 3\n";
@@ -102,10 +101,10 @@ wait 3
 	public void AchievementTable()
 	{
 		using var play = new Play();
-		Run(ToMain() + "call jUserData addResetCount\ncall jUserData setLevel 6\ncall jAchievementManager addAchievementCount 0 100", play);
+		Run(ToMain() + "call jUserData addResetCount\ncall jUserData setLevel 6\nwait 6", play);
 		string table = "call jUIManager gotoScene scMain\nwait 3\ncall jMainManager clickedButton_Achievement\nshow jAchievementManager";
 		string[] s = Run("wait 2\ncall jParseManager login Type_Guest\n" + table, play);
-		Has(s[1], "Fish caught: 100 / Tier 1", "Islands reached: 5 / Tier 1", "Voyages: 1 / Tier 1");
+		Has(s[1], "Fish caught: 2 / Tier 0", "Islands reached: 5 / Tier 1", "Voyages: 1 / Tier 1");
 		s = Run("wait 2\ncall jParseManager login Type_GPG\n" + table, play);
 		Assert.DoesNotContain("label_", s[1]);
 	}

@@ -2,7 +2,7 @@ using Xunit;
 
 public class PetTests
 {
-	const string Main = "wait 2\ncall jUserData setShownTutorial true\ncall jUIManager gotoScene scMain\nwait 3\n";
+	static readonly string Main = Play.ToMain();
 	const long Minute = 600000000L;
 
 	static string[] Values(string output)

@@ -22,6 +22,14 @@ public sealed class Play : IDisposable
 		Env["GAME_HOSTS"] = "coupon.example=127.0.0.1:9,backup.example=127.0.0.1:9";
 	}
 
+	/// <summary>Commands that bring a returning player (the values set first) into the main scene,
+	/// the day's free-charge popup closed.</summary>
+	public static string ToMain(string set = "")
+	{
+		return "wait 2\ncall jUserData setShownTutorial true\n" + (set == "" ? "" : set.TrimEnd('\n') + "\n") +
+			"call jUIManager gotoScene scMain\nwait 3\ncall midCheckManager clickedButton_Close\n";
+	}
+
 	/// <summary>Starts the stub servers and points the game's hosts at them.</summary>
 	public Play WithServers()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class SeaEventTests
 {
-	const string ToMain = "wait 2\ncall jUserData setShownTutorial true\ncall jUIManager gotoScene scMain\nwait 3\n";
+	static readonly string ToMain = Play.ToMain();
 
 	// What the host printed, then its standard error; no exception allowed.
 	static string Go(string script)
