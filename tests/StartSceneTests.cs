@@ -39,11 +39,12 @@ public class StartSceneTests
 	public void SavedDataComesBackOnAFreshDevice()
 	{
 		using var play = new Play();
+		File.WriteAllText(Path.Combine(Directory.CreateDirectory(play.Env["GAME_DATA_DIR"]).FullName, "CouponQuiz_Used"), "[\"Q1\"]");
 		play.Run(ToStart + SignIn("GPG", "Gee") + U("setGold 777,setFishCount 7 3 false,setMaterialCount 4 2 false,setMastersItemLevel 2 3,setMastersItemValue 9 3") +
 			"call jParseManager setUserData\ncall jParseManager setFishData\ncall jParseManager setMaterialData");
 		play.Env["GAME_DATA_DIR"] += "2";
-		Assert.Contains("= Gee\n= 777\n= 7\n= 4\n= 2\n= 9\n", play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\n" +
-			U("getName,getGold,getFishCount 3,getMaterialCount 2,getMastersItemLevel 3,getMastersItemValue 3")));
+		Assert.Contains("= Gee\n= 777\n= 7\n= 4\n= 2\n= 9\n= Q1\n", play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\n" +
+			U("getName,getGold,getFishCount 3,getMaterialCount 2,getMastersItemLevel 3,getMastersItemValue 3") + "call jCouponQuizManager getUsedCouponQuiz"));
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 
@@ -86,7 +87,8 @@ public class StartSceneTests
 	{
 		using var play = new Play().WithServers();
 		const string reg = "call jDataBackupManager clickedButton_Reg\n";
-		string[] shows = Shows(play.Run(ToStart + SignIn("Guest", "Kai") + U("setGold 777,setFishCount 7 3 false,setMastersItemValue 9 3") +
+		File.WriteAllText(Path.Combine(Directory.CreateDirectory(play.Env["GAME_DATA_DIR"]).FullName, "CouponQuiz_Used"), "[\"Q1\"]");
+		string[] shows = Shows(play.Run(ToStart + SignIn("Guest", "Kai") + U("setGold 777,setFishCount 7 3 false,setMastersItemValue 9 3,setLevel 4") +
 			"call jStartManager clickedButton_Backup\n" + Set("Reg_Id", "kai@sea.jp") + Set("Reg_Pw1", "pw") + Set("Reg_Pw2", "px") + reg +
 			"show object_Popup\n" + Set("Reg_Id", "kai") + Set("Reg_Pw2", "pw") + reg + "show object_Popup\n" + Set("Reg_Id", "kai@sea.jp") + reg + @"wait 0.6
 call jDataBackupManager clickedButton_Backup
@@ -112,6 +114,9 @@ call jDataBackupManager showDataBackup
 		Assert.Contains("비밀번호가 틀렸습니다.", shows[1]);
 		Assert.Contains("jStartButton", shows[2]);
 		Assert.Contains("= Kai\n= 777\n= 7\n= 9\n", shows[2]);
+		// Achievements (3 islands) and the used coupons come back too.
+		Assert.Equal("[0,3,0]", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count")));
+		Assert.Contains("\"Q1\"", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "CouponQuiz_Used")));
 		Assert.DoesNotContain("Exception", play.Errors);
 
 		play.StopServers();
