@@ -89,9 +89,13 @@ public class SeaEventTests
 	[Fact]
 	public void GoldTurtleFeverAndSpecialFisherman()
 	{
-		string[] o = Go("call jMainManager showGoldTurtle 50\ncall jMainManager clickedButton_GoldTurtle\nshow transform_EventParent\nwait 30\nshow transform_EventParent\n" +
+		string[] o = Go("call jUserData setFishBoatSpeed 0\ncall jMainManager CancelInvoke showSeaEvent_Rand\ncall jMainManager showGoldTurtle 50\ncall jMainManager clickedButton_GoldTurtle\nshow transform_EventParent\ncall jUserData getCatchCount\n" +
+			"wait 30\ncall jUserData getCatchCount\nwait 30\ncall jUserData getCatchCount\nshow transform_EventParent\n" +
 			"call jMainManager showGoldTurtle 110\nshow object_ShipBase\nshow object_Button_SpecialCharacter\ncall jMainManager clickedButton_SpecialChar\nshow object_Button_SpecialCharacter").Split("scene: ");
 		Assert.Contains("label_Time \"Fever time x2  30s\"", o[1]);
+		// Twice as many catches in the fever's 30 s as in the next 30 s.
+		int[] c = Regex.Matches(o[1], @"= (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+		Assert.Equal((c[2] - c[1]) * 2, c[1] - c[0]);
 		Assert.Equal("", Events(o[2]));
 		Assert.Contains("SpecialCharacter1", o[3]);
 		Assert.Contains("(playing Default)", o[4]);
