@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Achievement counts and reached tiers, saved with ES2 and loaded when the manager wakes. Counts
 /// are raised where things happen (addAchievementCount): fish caught by the catch loop, islands
-/// reached when jUserData.setLevel raises the level (by the rise), voyages when
+/// reached when jUserData.setLevel raises the level in the main scene (by the rise), voyages when
 /// jUserData.addResetCount counts a new one. The state of a kind is the number of its tiers
 /// (Achievement_Tier) the count has reached; both are saved at each raise.
 /// </summary>

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The start scene. A saved login signs in by itself, else the login buttons (GPG, Game Center,
-/// Facebook, Guest) show. After sign-in the buttons show (start, backup, letters, the guest's link
+/// The start scene. A saved login (checkLoginState) shows the signed-in state from the device's data
+/// and loads nothing, as after a load; else the login buttons (GPG, Game Center, Facebook, Guest)
+/// show, and a sign-in loads the cloud. After sign-in the buttons show (start, backup, letters, the guest's link
 /// button where jParseManager turns it on); a new player without a name gets the name entry instead
 /// of the start button. The restore button stays, so a new install can restore a backup.
 /// </summary>
@@ -18,7 +19,8 @@ public class jStartManager : MonoSingleton<jStartManager> {
 
 	void Start() {
 		if (jParseManager.inst.checkLoginState()) {
-			jParseManager.inst.login(jParseManager.inst.getLoginType());
+			setButtonLoginState();
+			object_LoginButton.SetActive(jParseManager.inst.getLoginType() == jParseManager.LoginType.Type_Guest);
 		} else {
 			showLoginButtons();
 		}

@@ -202,7 +202,8 @@ public class jUserData : MonoSingleton<jUserData> {
 		setDistance(getDistance() + distance);
 	}
 
-	// The distance level: 1 before the first island, island n reached makes it n + 1.
+	// The distance level: 1 before the first island, island n reached makes it n + 1. A rise counts
+	// the islands reached only in the main scene, where the voyage reaches them (not by a load).
 	public int getLevel() {
 		return load(UserData_DistanceLevel, 1);
 	}
@@ -210,7 +211,7 @@ public class jUserData : MonoSingleton<jUserData> {
 	public void setLevel(int level) {
 		int rise = level - getLevel();
 		ES2.Save(level, UserData_DistanceLevel);
-		if (rise > 0) {
+		if (rise > 0 && isMainScene()) {
 			jAchievementManager.inst.addAchievementCount(jAchievementManager.Achievement_Island, rise);
 		}
 	}

@@ -6,10 +6,15 @@ public static class jUserData_Fish {
 
 	private const string UserData_Fish = "UserData_Fish";
 
-	public static int[] fishCount = new int[jUserData.Fish_Index_Max];
+	// Holds the saved counts from the first read on.
+	public static int[] fishCount = saved();
+
+	static int[] saved() {
+		return ES2.Exists(UserData_Fish) ? ES2.Load<int[]>(UserData_Fish) : new int[jUserData.Fish_Index_Max];
+	}
 
 	public static void loadFish() {
-		fishCount = ES2.Exists(UserData_Fish) ? ES2.Load<int[]>(UserData_Fish) : new int[jUserData.Fish_Index_Max];
+		fishCount = saved();
 	}
 
 	public static void saveFish() {

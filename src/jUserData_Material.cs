@@ -6,10 +6,15 @@ public static class jUserData_Material {
 
 	private const string UserData_Material = "UserData_Material";
 
-	public static int[] materialCount = new int[jUserData.Material_Index_Max];
+	// Holds the saved counts from the first read on.
+	public static int[] materialCount = saved();
+
+	static int[] saved() {
+		return ES2.Exists(UserData_Material) ? ES2.Load<int[]>(UserData_Material) : new int[jUserData.Material_Index_Max];
+	}
 
 	public static void loadMaterial() {
-		materialCount = ES2.Exists(UserData_Material) ? ES2.Load<int[]>(UserData_Material) : new int[jUserData.Material_Index_Max];
+		materialCount = saved();
 	}
 
 	public static void saveMaterial() {

@@ -22,16 +22,20 @@ public class StartSceneTests
 	{
 		using var play = new Play();
 		string[] shows = Shows(play.Run(ToStart + $"show jStartManager\ncall jStartManager clickedButton_{type}\nwait 0.1\n" +
-			"call jStartManager clickedButton_Name\nshow jStartManager\ncall input_Name set_value Kai\ncall jStartManager clickedButton_Name\nshow jStartManager"));
+			"call jStartManager clickedButton_Name\nshow jStartManager\ncall input_Name set_value Kai\ncall jStartManager clickedButton_Name\nshow jStartManager\ncall jUserData setGold 500"));
 		Assert.Contains("Button_" + type, shows[1]);
 		Assert.Contains("input_Name <>", shows[2]);
 		Assert.DoesNotContain("object_LoginButtons", shows[2]);
 		Assert.DoesNotContain("jStartButton", shows[2]);
 		Assert.Contains("jStartButton", shows[3]);
-
-		string later = play.Run("wait 2\nshow jStartManager");
-		Assert.Contains("jStartButton", later);
 		Assert.Contains("userID : " + userId, play.Errors);
+
+		// The next launch is signed in from the device's data: it keeps the progress, loads nothing.
+		string later = play.Run("wait 2\nshow jStartManager\ncall jUserData getGold");
+		Assert.Contains("jStartButton", later);
+		Assert.Equal(type == "Guest", later.Contains("object_LoginButton\n"));
+		Assert.Contains("= 500", later);
+		Assert.DoesNotContain("userID", play.Errors);
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 
@@ -40,11 +44,13 @@ public class StartSceneTests
 	{
 		using var play = new Play();
 		File.WriteAllText(Path.Combine(Directory.CreateDirectory(play.Env["GAME_DATA_DIR"]).FullName, "CouponQuiz_Used"), "[\"Q1\"]");
-		play.Run(ToStart + SignIn("GPG", "Gee") + U("setGold 777,setFishCount 7 3 false,setMaterialCount 4 2 false,setMastersItemLevel 2 3,setMastersItemValue 9 3") +
+		play.Run(ToStart + SignIn("GPG", "Gee") + U("setGold 777,setFishCount 7 3 false,setMaterialCount 4 2 false,setMastersItemLevel 2 3,setMastersItemValue 9 3,setLevel 5") +
 			"call jParseManager setUserData\ncall jParseManager setFishData\ncall jParseManager setMaterialData");
 		play.Env["GAME_DATA_DIR"] += "2";
-		Assert.Contains("= Gee\n= 777\n= 7\n= 4\n= 2\n= 9\n= Q1\n", play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\n" +
-			U("getName,getGold,getFishCount 3,getMaterialCount 2,getMastersItemLevel 3,getMastersItemValue 3") + "call jCouponQuizManager getUsedCouponQuiz"));
+		Assert.Contains("= Gee\n= 777\n= 7\n= 4\n= 2\n= 9\n= 5\n= Q1\n", play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\n" +
+			U("getName,getGold,getFishCount 3,getMaterialCount 2,getMastersItemLevel 3,getMastersItemValue 3,getLevel") + "call jCouponQuizManager getUsedCouponQuiz"));
+		// A load reaches no island: the achievement counts nothing.
+		Assert.False(File.Exists(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count")));
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 
@@ -70,15 +76,16 @@ public class StartSceneTests
 		play.Env["GAME_DATA_DIR"] += "Gpg";
 		play.Run(ToStart + SignIn("GPG", "Gee") + "call jUserData setGold 777\ncall jParseManager setUserData");
 		play.Env["GAME_DATA_DIR"] = guest;
-		play.Run(ToStart + SignIn("Guest", "Kai") + "call jUserData setGold 5\ncall jParseManager setUserData");
+		play.Run(ToStart + SignIn("Guest", "Kai") + "call jUserData setGold 5\ncall jUserData setFishCount 3 1 false\ncall jUserData_Fish saveFish\ncall jParseManager setUserData");
 		play.Env["GAME_PLAYER_ID"] = id;
-		string[] shows = Shows(play.Run("wait 2\ncall jUserData setFishCount 3 1 false\nshow object_Buttons\ncall jStartManager clickedButton_Link\ncall jLoginManager clickedButton_Native\n" +
-			$"wait 0.2\nshow object_Popup\ncall jSimplePopupManager {tap}\nwait 0.2\nshow object_Buttons\ncall jUserData setGold 1"));
+		string[] shows = Shows(play.Run("wait 2\nshow object_Buttons\ncall jStartManager clickedButton_Link\ncall jLoginManager clickedButton_Native\n" +
+			$"wait 0.2\nshow object_Popup\ncall jSimplePopupManager {tap}\nwait 0.2\nshow object_Buttons"));
 		Assert.Contains("object_LoginButton\n", shows[1]);
 		Assert.Equal(id == "player1", shows[2].Contains("label_Ok \"Overwrite\""));
 		Assert.DoesNotContain("object_LoginButton\n", shows[3]);
-		// The next launch signs in to the linked account and loads it from the cloud.
-		Assert.Contains("= " + values, play.Run("wait 2\n" + U("getName,getGold,getFishCount 1")));
+		// The linked account as a fresh device loads it from the cloud, with the guest's saved fish after an upload.
+		play.Env["GAME_DATA_DIR"] += "New";
+		Assert.Contains("= " + values, play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\n" + U("getName,getGold,getFishCount 1")));
 		Assert.Contains("userID : Type_GPG" + id, play.Errors);
 	}
 
@@ -88,8 +95,10 @@ public class StartSceneTests
 		using var play = new Play().WithServers();
 		const string reg = "call jDataBackupManager clickedButton_Reg\n";
 		File.WriteAllText(Path.Combine(Directory.CreateDirectory(play.Env["GAME_DATA_DIR"]).FullName, "CouponQuiz_Used"), "[\"Q1\"]");
-		string[] shows = Shows(play.Run(ToStart + SignIn("Guest", "Kai") + U("setGold 777,setFishCount 7 3 false,setMastersItemValue 9 3,setLevel 4") +
-			"call jStartManager clickedButton_Backup\n" + Set("Reg_Id", "kai@sea.jp") + Set("Reg_Pw1", "pw") + Set("Reg_Pw2", "px") + reg +
+		File.WriteAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count"), "[0,4,0]");
+		play.Run(ToStart + SignIn("Guest", "Kai") + U("setGold 777,setFishCount 7 3 false,setMastersItemValue 9 3,setLevel 5") + "call jUserData_Fish saveFish");
+		// Backed up after a relaunch: the saved fish and 4 islands go with it.
+		string[] shows = Shows(play.Run("wait 2\ncall jStartManager clickedButton_Backup\n" + Set("Reg_Id", "kai@sea.jp") + Set("Reg_Pw1", "pw") + Set("Reg_Pw2", "px") + reg +
 			"show object_Popup\n" + Set("Reg_Id", "kai") + Set("Reg_Pw2", "pw") + reg + "show object_Popup\n" + Set("Reg_Id", "kai@sea.jp") + reg + @"wait 0.6
 call jDataBackupManager clickedButton_Backup
 wait 0.3
@@ -114,8 +123,8 @@ call jDataBackupManager showDataBackup
 		Assert.Contains("비밀번호가 틀렸습니다.", shows[1]);
 		Assert.Contains("jStartButton", shows[2]);
 		Assert.Contains("= Kai\n= 777\n= 7\n= 9\n", shows[2]);
-		// Achievements (3 islands) and the used coupons come back too.
-		Assert.Equal("[0,3,0]", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count")));
+		// Achievements (4 islands) and the used coupons come back too.
+		Assert.Equal("[0,4,0]", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count")));
 		Assert.Contains("\"Q1\"", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "CouponQuiz_Used")));
 		Assert.DoesNotContain("Exception", play.Errors);
 
@@ -170,7 +179,7 @@ call jUserData getGold"));
 		Assert.StartsWith("scMain", shows[1]);
 		Assert.Contains("object_Popup", shows[1]);
 		Assert.StartsWith("scStart", shows[2]);
-		// The start scene signs in again and loads the cloud: it holds what the O saved.
+		// The start scene is signed in again: it holds what the O saved.
 		Assert.Contains("jStartButton", shows[2]);
 		Assert.Contains("= 4242", shows[2]);
 	}
