@@ -1,5 +1,7 @@
 /// <summary>
-/// One title record, in km: the total distance where it starts and the five island legs after it.
+/// One title record, in km: the total distance where it ends and its five island legs.
+/// The last record's first leg is endless (Infinity), so the level stays at 51 (5 puzzle regions, 51
+/// letters) and the voyage sails on.
 /// </summary>
 public class AppellationData {
 

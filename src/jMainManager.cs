@@ -934,6 +934,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
         // The value is capped at 100, and the cast truncates it, so 99.9 shows as 99%.
         float param = Mathf.Min( 100, (float)(presentValue*100)/(float)totalValue );
         label_FisheryPercent.text = (int)param + "%";
+        jQuestManager.inst.refreshQuestMark();
     }
 
     

@@ -339,11 +339,14 @@ public class jUserData : MonoSingleton<jUserData> {
 		}
 	}
 
-	// Fish held, of all species.
+	// Fish and materials held: both fill the fishery.
 	public int getCatchCount() {
 		int count = 0;
 		foreach (int fish in jUserData_Fish.fishCount) {
 			count += fish;
+		}
+		foreach (int material in jUserData_Material.materialCount) {
+			count += material;
 		}
 		return count;
 	}

@@ -70,6 +70,8 @@ call jMainManager IsInvoking showSeaEvent_Rand"));
 		using var play = new Play();
 		string output = play.Run(Returning + @"call jUserData setFisherManLevel 9
 call jUserData setGhostShopItemValue 5 5 true
+call jUserData setFishCount 5 1 false
+call jUserData_Fish saveFish
 call jUIManager gotoScene scMain
 wait 1.5
 call midCheckManager clickedButton_Close
@@ -81,19 +83,22 @@ call jUserData getFishCount 3
 call jUserData getMaterialCount 1
 call jUserData getMaterialCount 2
 call jUserData getMaterialCount 3
-show label_FisheryPercent
-call jUserData setFishCount 50 1 true
+show object_Buttons_Side
+call jUserData setMaterialCount 50 3 true
 wait 3
 call jUserData getCatchCount
 show jMainManager");
 		int[] v = Values(output);
-		Assert.Equal(16, v[0]);
-		Assert.Equal(v[0], v[1] + v[2]);
+		// 5 sardines held and 16 catches of fish, with their materials: both fill the fishery.
+		Assert.Equal(21, v[1] + v[2]);
+		Assert.Equal(v[0], v[1] + v[2] + v[4] + v[5]);
 		Assert.Equal(0, v[3]);
 		Assert.True(v[4] + v[5] > 0);
 		Assert.Equal(0, v[6]);
-		Assert.Contains("label_FisheryPercent \"32%\"", output);
-		Assert.Equal(50 + v[2], v[7]);
+		Assert.Contains($"label_FisheryPercent \"{v[0] * 2}%\"", output);
+		// The quest mark follows the catch: 10 sardines held.
+		Assert.Contains("object_Button_Quest1\n        object_ExclamationMark", output);
+		Assert.Equal(v[0] + 50, v[7]);
 		Assert.Contains("Your fishery is full", output);
 		Assert.Contains("object_Button_Fishery (playing Default)", output);
 		Assert.DoesNotContain("Exception", play.Errors);
@@ -119,6 +124,7 @@ call jUserData setFishCount 0 1 false
 resume
 call jUserData getFishCount 1
 call beginnerGuideManager stopGuideMent
+call jMainManager clickedButton_Skill @Skill2
 show jMainManager"));
 		Assert.Contains("\"Sell your fish at the fishery to earn gold.\"", shows[1]);
 		Assert.Contains("\"A full fishery stops the catch. Upgrade it to hold more.\"", shows[2]);
@@ -126,6 +132,8 @@ show jMainManager"));
 		Assert.Contains("  camShake\n", shows[4]);
 		Assert.Contains("= 4", shows[4]);
 		Assert.DoesNotContain("label_GuideMent", shows[5]);
+		Assert.Contains("Skill2 (playing Default)", shows[5]);
+		Assert.Contains("button index : 2", play.Errors);
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 }

@@ -118,10 +118,12 @@ call jUserData getDistance").Split("scene: ");
 	[Theory]
 	[InlineData("5", "5")]
 	[InlineData("7.5", "6")]
+	[InlineData("700", "51")]	// the last title's first leg never ends
 	public void LevelComesFromTheTitleRecordsAndTheirLegs(string distance, string level)
 	{
 		using var play = new Play();
 		Assert.Contains("= " + level + "\n", play.Run(ToMain("call jUserData setDistance " + distance) + "call jUserData getLevel"));
+		Assert.DoesNotContain("Exception", play.Errors);
 	}
 
 	[Fact]

@@ -88,9 +88,10 @@ public class PetTests
 	{
 		using var play = new Play().WithServers();
 		// Potion 3's green effect: a catch every 2 s instead of 3.
+		const string Fish = "call jUserData getFishCount 1\ncall jUserData getFishCount 2\n";
 		int[] caught = Values(play.Run(Main + "call jUserData setPosion 3 2\ncall itemBagManager clickedButton_Use 3\nwait 0.5\n" +
-			"call jUserData getCatchCount\nwait 12\ncall jUserData getCatchCount")).Select(int.Parse).ToArray();
-		Assert.Equal(6, caught[1] - caught[0]);
+			Fish + "wait 12\n" + Fish)).Select(int.Parse).ToArray();
+		Assert.Equal(6, caught[2] + caught[3] - caught[0] - caught[1]);
 		long end = DateTime.Now.Ticks / 10000000 * 10000000 + 100 * Minute;
 		Save(play, "Posion_Item_Time3", end);
 		string output = play.Run(Main + "call itemBagManager clickedButton_Use 3\nwait 0.5\ncall itemBagManager clickedButton_Use 3\nwait 0.5\ncall jUserData getPosionCount 3");

@@ -89,12 +89,13 @@ public class SeaEventTests
 	[Fact]
 	public void GoldTurtleFeverAndSpecialFisherman()
 	{
-		string[] o = Go("call jUserData setFishBoatSpeed 0\ncall jMainManager CancelInvoke showSeaEvent_Rand\ncall jMainManager showGoldTurtle 50\ncall jMainManager clickedButton_GoldTurtle\nshow transform_EventParent\ncall jUserData getCatchCount\n" +
-			"wait 30\ncall jUserData getCatchCount\nwait 30\ncall jUserData getCatchCount\nshow transform_EventParent\n" +
+		const string Fish = "call jUserData getFishCount 1\ncall jUserData getFishCount 2\n";
+		string[] o = Go("call jUserData setFishBoatSpeed 0\ncall jMainManager CancelInvoke showSeaEvent_Rand\ncall jMainManager showGoldTurtle 50\ncall jMainManager clickedButton_GoldTurtle\nshow transform_EventParent\n" + Fish +
+			"wait 30\n" + Fish + "wait 30\n" + Fish + "show transform_EventParent\n" +
 			"call jMainManager showGoldTurtle 110\nshow object_ShipBase\nshow object_Button_SpecialCharacter\ncall jMainManager clickedButton_SpecialChar\nshow object_Button_SpecialCharacter").Split("scene: ");
 		Assert.Contains("label_Time \"Fever time x2  30s\"", o[1]);
 		// Twice as many catches in the fever's 30 s as in the next 30 s.
-		int[] c = Regex.Matches(o[1], @"= (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+		int[] c = Regex.Matches(o[1], @"= (\d+)\n= (\d+)").Select(m => int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[2].Value)).ToArray();
 		Assert.Equal((c[2] - c[1]) * 2, c[1] - c[0]);
 		Assert.Equal("", Events(o[2]));
 		Assert.Contains("SpecialCharacter1", o[3]);

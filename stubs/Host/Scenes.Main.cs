@@ -39,6 +39,7 @@ public static partial class Scenes
 		main.object_FishBowl_BerryMark.AddComponent<UISprite>();
 		Anim(main.object_Button_GoldTurtle);
 		Anim(main.object_Button_SpecialCharacter);
+		for (int i = 1; i <= 3; i++) Anim(Child(main.grid_Skill.gameObject, "Skill" + i));
 		main.object_SpecialCharacter = new GameObject[jUserData.SpecialFisherMan_Count];
 		for (int i = 0; i < main.object_SpecialCharacter.Length; i++)
 		{
