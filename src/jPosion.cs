@@ -211,7 +211,7 @@ public class jPosion : MonoBehaviour
             }
             else
             {
-                setPosionState(false);
+                hidePosionImage();
             }
         }
         else

@@ -8,7 +8,8 @@ using System.Collections.Generic;
 /// for the rest. The bool of the add/set methods refreshes what the main screen shows of the value,
 /// only while scMain is up. resetGameData starts a new voyage: it forgets all but the name, the
 /// intro and tutorial flags, special fishermen, black pearls, jewels, potions, ghost shop items,
-/// masters items and the reset count (pets are kept by jPetManager under its own keys).
+/// masters items, the puzzle pieces and rewards taken, and the reset count (pets are kept by
+/// jPetManager under its own keys).
 /// </summary>
 public class jUserData : MonoSingleton<jUserData> {
 
@@ -28,7 +29,6 @@ public class jUserData : MonoSingleton<jUserData> {
 	// Highest level of each ghost shop item, by item number - 1 (each item's data has 5 rows).
 	public static int[] GhostShopItem_Level_Max = new int[] { 5, 5, 5, 5, 5, 5, 5, 5, 5, 5, 5, 5, 5 };
 
-	private const int Puzzle_Region_Count = 5;
 	private const int Puzzle_Region_Size = 10;
 
 	private const string UserData_Name = "UserData_Name";
@@ -112,14 +112,11 @@ public class jUserData : MonoSingleton<jUserData> {
 		string[] keys = {
 			UserData_Distance, UserData_DistanceLevel, UserData_Level_Fishery, UserData_Level_Fishboat,
 			UserData_Level_Fisherman, UserData_Level_Fishnet, UserData_Level_Bait, UserData_FishBoatSpeed,
-			UserData_MaxCatchCount, UserData_Gold, UserData_Lottery, UserData_Puzzle,
+			UserData_MaxCatchCount, UserData_Gold, UserData_Lottery,
 			UserData_Level_Fishbowl, UserData_FishBowlMonster, UserData_ShownFishBowl
 		};
 		foreach (string key in keys) {
 			ES2.Delete(key);
-		}
-		for (int i = 1; i <= Puzzle_Region_Count; i++) {
-			ES2.Delete(UserData_PuzzleReward + i);
 		}
 		jUserData_Fish.resetFish();
 		jUserData_Material.resetMaterial();

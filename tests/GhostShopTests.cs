@@ -52,12 +52,13 @@ public class GhostShopTests
 	public void NewVoyageKeepsOnlyWhatTheSaleTextNamesAndFirstResetGivesGoldAndTheShop()
 	{
 		using var play = new Play();
-		string[] s = play.Run(In("call jUserData setFishBoatLevel 8\ncall jUserData setGold 5000\ncall jUserData setJewel 7\ncall jUserData setBlackPearl 5\ncall jUserData setFishCount 3 1 false\ncall jUserData setPosion 1 2\ncall jUserData addFishbowlMonster M 1")
-			+ ToOffer + "call jDialogueManager clickedButton_1\nwait 2.5\nshow jMainManager\ncall jUserData getGold\ncall jUserData getJewel\ncall jUserData getBlackPearl\ncall jUserData getFishBoatLevel\ncall jUserData getFishCount 1\ncall jUserData getPosionCount 1\ncall jUserData getFishBowlMonster\n"
+		string[] s = play.Run(In("call jUserData setFishBoatLevel 8\ncall jUserData setGold 5000\ncall jUserData setJewel 7\ncall jUserData setBlackPearl 5\ncall jUserData setFishCount 3 1 false\ncall jUserData setPosion 1 2\ncall jUserData addFishbowlMonster M 1\ncall jUserData setPuzzle 15\ncall jUserData setPuzzleRewardState 1")
+			+ ToOffer + "call jDialogueManager clickedButton_1\nwait 2.5\nshow jMainManager\ncall jUserData getGold\ncall jUserData getJewel\ncall jUserData getBlackPearl\ncall jUserData getFishBoatLevel\ncall jUserData getFishCount 1\ncall jUserData getPosionCount 1\ncall jUserData getFishBowlMonster\ncall jUserData getPuzzle\ncall jUserData getPuzzleRewardState 1\n"
 			+ "wait 3.2\ncall jDialogueManager clickedButton_Next\ncall jUserData getGold\ncall jDialogueManager clickedButton_2\nshow jUIManager").Split("scene: ");
 		Assert.Contains("label_Title \"Voyage #2\"", s[1]);
 		Assert.Contains("label_FishBoatSpeed \"36km\"", s[1]);
-		Assert.EndsWith("= 0\n= 7\n= 35\n= 1\n= 0\n= 2\n= \n= 100000\n", s[1]);
+		// The puzzle and its reward taken stay.
+		Assert.EndsWith("= 0\n= 7\n= 35\n= 1\n= 0\n= 2\n= \n= 15\n= True\n= 100000\n", s[1]);
 		Assert.Contains("audio_Bgm (played GhostShop)", s[2]);
 		Assert.Contains("label_Button2 \"Came to buy\"", s[2]);
 		Assert.DoesNotContain("Exception", play.Errors);

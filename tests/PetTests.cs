@@ -4,6 +4,7 @@ public class PetTests
 {
 	static readonly string Main = Play.ToMain();
 	const long Minute = 600000000L;
+	const string Fish = "call jUserData getFishCount 1\ncall jUserData getFishCount 2\n";
 
 	static string[] Values(string output)
 	{
@@ -84,11 +85,25 @@ public class PetTests
 	}
 
 	[Fact]
+	public void APotionThatEndedInTheBackgroundEndsItsEffectOnResume()
+	{
+		using var play = new Play().WithServers();
+		Directory.CreateDirectory(play.Env["GAME_DATA_DIR"]);
+		Save(play, "Posion_Item_Time3", DateTime.Now.Ticks + 6 * Minute / 60);
+		string[] shows = play.Run(Main + "show grid_Posion\npause\n#sleep 8\nresume\nwait 1\nshow grid_Posion\n" +
+			Fish + "wait 12\n" + Fish).Split("scene: ");
+		Assert.Contains("Object_Posion_03\n    object_PosionImage", shows[1]);
+		Assert.DoesNotContain("object_PosionImage", shows[2]);
+		// One catch every 3 s again.
+		int[] caught = Values(shows[2]).Select(int.Parse).ToArray();
+		Assert.Equal(4, caught[2] + caught[3] - caught[0] - caught[1]);
+	}
+
+	[Fact]
 	public void AnActivePotionIsExtendedFromItsEndTimeAndNoneHeldDoesNothing()
 	{
 		using var play = new Play().WithServers();
 		// Potion 3's green effect: a catch every 2 s instead of 3.
-		const string Fish = "call jUserData getFishCount 1\ncall jUserData getFishCount 2\n";
 		int[] caught = Values(play.Run(Main + "call jUserData setPosion 3 2\ncall itemBagManager clickedButton_Use 3\nwait 0.5\n" +
 			Fish + "wait 12\n" + Fish)).Select(int.Parse).ToArray();
 		Assert.Equal(6, caught[2] + caught[3] - caught[0] - caught[1]);

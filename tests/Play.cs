@@ -55,7 +55,12 @@ public sealed class Play : IDisposable
 		foreach (var kv in Env) info.Environment[kv.Key] = kv.Value;
 		using var p = Process.Start(info);
 		var err = p.StandardError.ReadToEndAsync();
-		p.StandardInput.Write(script.Replace("\r", "") + "\nquit\n");
+		foreach (string line in (script.Replace("\r", "") + "\nquit").Split('\n'))
+		{
+			// "#sleep <seconds>", a comment to the host, lets real time pass (the servers' clock).
+			if (line.StartsWith("#sleep ")) Thread.Sleep(TimeSpan.FromSeconds(double.Parse(line[7..])));
+			p.StandardInput.WriteLine(line);
+		}
 		p.StandardInput.Close();
 		string output = p.StandardOutput.ReadToEnd();
 		if (!p.WaitForExit(120000)) p.Kill();

@@ -50,7 +50,7 @@ public class UserDataTests
 			"call jUserData getFishNetLevel\ncall jUserData getPosionCount 1\ncall jUserData getPuzzleRewardState 1\n" +
 			"call jUserData isShownFishBowl\ncall jUserData getSpecialFisherman_All\n" +
 			"call jUserData_Fish loadFish\ncall jUserData getFishCount 1");
-		Assert.Equal(new[] { "Ann", "True", "70", "0", "2", "1", "3", "1", "2", "False", "False", "True, False, False", "0" },
+		Assert.Equal(new[] { "Ann", "True", "70", "0", "2", "1", "3", "1", "2", "True", "False", "True, False, False", "0" },
 			Values(output));
 	}
 
