@@ -795,6 +795,8 @@ public class jDataBackupManager : MonoBehaviour
 			List<string> quiz_ = new List<string>();
 			for (int i = 0; i < userData_Reward_Coupon.keys.Count; ++i)
 			{
+				if (userData_Reward_Coupon.keys[i].Equals("0"))
+					continue;
 				string value = userData_Reward_Coupon.GetField(userData_Reward_Coupon.keys[i]).str;
 				int index = int.Parse(userData_Reward_Coupon.keys[i]);
 				quiz_.Add(value);

@@ -1,10 +1,11 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 
 /// <summary>
 /// Fever time, from the gold turtle: the fishermen fish twice as fast for 30 s while the label
-/// counts down, then the speed goes back to 1 and the object removes itself. It is started without
-/// eventPlay, so it leaves the event flag alone (no eventEnd).
+/// counts down, then the speed goes back to 1 (once no other fever runs) and the object removes
+/// itself. It is started without eventPlay, so it leaves the event flag alone (no eventEnd).
 /// </summary>
 public class jFeverTimeManager : MonoBehaviour {
 
@@ -20,7 +21,10 @@ public class jFeverTimeManager : MonoBehaviour {
 			label_Time.text = (jUIManager.inst.isJapanese() ? "フィーバータイム x2  " : "Fever time x2  ") + s + "s";
 			yield return new WaitForSeconds(1f);
 		}
-		jMainManager.inst.fisherManManager.setFishingSpeed(1f);
+		// A fever started meanwhile keeps the speed until it ends too.
+		if (transform.parent.Cast<Transform>().Count(t => t.GetComponent<jFeverTimeManager>() != null) == 1) {
+			jMainManager.inst.fisherManManager.setFishingSpeed(1f);
+		}
 		Destroy(gameObject);
 	}
 }

@@ -59,7 +59,6 @@ public class jFisheryManager : MonoBehaviour {
 		jUserData.inst.addGold(gold, true);
 
 		jMainManager.inst.refreshFisheryPercent();
-		jMainManager.inst.upgradeBadgeManager.refreshUpgradeReq();
 		showFishery();
 	}
 

@@ -2,9 +2,10 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Lives from scBase on and moves between scenes. When scBase starts it sets the locale and the
-/// ghost shop values, then goes to the intro the first time (and marks the intro shown), else to
-/// the start scene. The intro is started once its scene is up.
+/// Lives from scBase on and moves between scenes. When scBase starts it sets the locale, then goes
+/// to the intro the first time (and marks the intro shown), else to the start scene. Each move sets
+/// the ghost shop values from the items held (a restore or a logout changes them). The intro is
+/// started once its scene is up.
 /// </summary>
 public class jUIManager : MonoSingleton<jUIManager> {
 
@@ -24,8 +25,6 @@ public class jUIManager : MonoSingleton<jUIManager> {
 
 	void Start() {
 		jUserDefine.localeCode = isJapanese() ? "ja" : "en";
-		jUserDefine.ghostShopItemValue_Treasure = ((100 + jUserData.inst.getGhostShopItemValue(3)) / 100f);
-		jUserDefine.ghostShopItemValue_Material = jUserData.inst.getGhostShopItemValue(5) * 150;
 
 		if (!jUserData.inst.getShownIntro()) {
 			jUserData.inst.setShownIntro(true);
@@ -36,6 +35,8 @@ public class jUIManager : MonoSingleton<jUIManager> {
 	}
 
 	public static void gotoScene(SCENELIST scene) {
+		jUserDefine.ghostShopItemValue_Treasure = ((100 + jUserData.inst.getGhostShopItemValue(3)) / 100f);
+		jUserDefine.ghostShopItemValue_Material = jUserData.inst.getGhostShopItemValue(5) * 150;
 		inst.cur_scene = scene;
 		inst.StartCoroutine(inst.loadScene(scene));
 	}

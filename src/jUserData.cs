@@ -138,6 +138,7 @@ public class jUserData : MonoSingleton<jUserData> {
 		setGold(getGold() + gold);
 		if (isRefresh && isMainScene()) {
 			jMainManager.inst.refreshData_Gold();
+			jMainManager.inst.upgradeBadgeManager.refreshUpgradeReq();
 		}
 	}
 

@@ -125,7 +125,8 @@ resume
 call jUserData getFishCount 1
 call beginnerGuideManager stopGuideMent
 call jMainManager clickedButton_Skill @Skill2
-show jMainManager"));
+show jMainManager
+call jUserData setFishCount 6 1 false"));
 		Assert.Contains("\"Sell your fish at the fishery to earn gold.\"", shows[1]);
 		Assert.Contains("\"A full fishery stops the catch. Upgrade it to hold more.\"", shows[2]);
 		Assert.Contains("camShake at (", shows[3]);
@@ -135,5 +136,7 @@ show jMainManager"));
 		Assert.Contains("Skill2 (playing Default)", shows[5]);
 		Assert.Contains("button index : 2", play.Errors);
 		Assert.DoesNotContain("Exception", play.Errors);
+		// Quitting saves the catch as well.
+		Assert.Contains("= 6", play.Run("wait 2\ncall jUserData getFishCount 1"));
 	}
 }

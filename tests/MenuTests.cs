@@ -27,7 +27,11 @@ show jAudioManager
 show object_Buttons_Side
 call jUserData getGold
 call jMainManager clickedButton_Map
-show popupMenuManager").Split("scene: ");
+show popupMenuManager
+call jMainManager eventPlay
+call jMainManager showTreasure
+call jTreasureManager clickedButton_Open
+show object_Buttons_Side").Split("scene: ");
 		Assert.Contains("object_Badge_Fishery", shows[1]);
 		Assert.Contains("object_Badge_Fishing", shows[1]);
 		Assert.Contains("label_Table \"Sardine x3  10G\\nHorse Mackerel x2  25G\"", shows[2]);
@@ -44,6 +48,8 @@ show popupMenuManager").Split("scene: ");
 		Assert.DoesNotContain("object_Badge", shows[6]);
 		Assert.Contains("label_Islands \"Islands reached: 0\"", shows[7]);
 		Assert.Contains("label_Distance \"0.0km\"", shows[7]);
+		// Gold from a treasure box makes the next upgrades affordable again.
+		Assert.Contains("object_Badge_Fishing", shows[8]);
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 

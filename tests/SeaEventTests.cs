@@ -101,6 +101,13 @@ public class SeaEventTests
 		Assert.Contains("SpecialCharacter1", o[3]);
 		Assert.Contains("(playing Default)", o[4]);
 		Assert.Contains("no active object", o[5]);
+
+		// A second turtle's fever keeps the speed up after the first one ends.
+		string two = "call jMainManager showGoldTurtle 50\ncall jMainManager clickedButton_GoldTurtle\n";
+		c = Regex.Matches(Go("call jUserData setFishBoatSpeed 0\ncall jUserData setFisheryLevel 5\ncall jMainManager refreshManagementData\n" +
+			"call jMainManager CancelInvoke showSeaEvent_Rand\n" + two + "wait 20\n" + two + "wait 10.5\n" + Fish + "wait 18\n" + Fish + "wait 30\n" + Fish),
+			@"= (\d+)\n= (\d+)").Select(m => int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[2].Value)).ToArray();
+		Assert.True(c[1] - c[0] > c[2] - c[1], string.Join(" ", c));
 	}
 
 	[Fact]

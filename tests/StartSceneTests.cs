@@ -96,7 +96,7 @@ public class StartSceneTests
 		const string reg = "call jDataBackupManager clickedButton_Reg\n";
 		File.WriteAllText(Path.Combine(Directory.CreateDirectory(play.Env["GAME_DATA_DIR"]).FullName, "CouponQuiz_Used"), "[\"Q1\"]");
 		File.WriteAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count"), "[0,4,0]");
-		play.Run(ToStart + SignIn("Guest", "Kai") + U("setGold 777,setFishCount 7 3 false,setMastersItemValue 9 3,setLevel 5") + "call jUserData_Fish saveFish");
+		play.Run(ToStart + SignIn("Guest", "Kai") + U("setGold 777,setFishCount 7 3 false,setMastersItemValue 9 3,setLevel 5,setDistance 5.5,setGhostShopItemValue 50 3 false") + "call jUserData_Fish saveFish");
 		// Backed up after a relaunch: the saved fish and 4 islands go with it.
 		string[] shows = Shows(play.Run("wait 2\ncall jStartManager clickedButton_Backup\n" + Set("Reg_Id", "kai@sea.jp") + Set("Reg_Pw1", "pw") + Set("Reg_Pw2", "px") + reg +
 			"show object_Popup\n" + Set("Reg_Id", "kai") + Set("Reg_Pw2", "pw") + reg + "show object_Popup\n" + Set("Reg_Id", "kai@sea.jp") + reg + @"wait 0.6
@@ -119,13 +119,16 @@ call jDataBackupManager showDataBackup
 		play.Env["GAME_DATA_DIR"] += "2";
 		string restore = Set("Restore_Id", "kai@sea.jp") + "call jDataBackupManager clickedButton_Restore\nwait 0.3\n";
 		shows = Shows(play.Run(ToStart + "call jStartManager clickedButton_Restore\n" + Set("Restore_Pw", "px") + restore + "show object_Popup\n" +
-			Set("Restore_Pw", "pw") + restore + "show jStartManager\n" + U("getName,getGold,getFishCount 3,getMastersItemValue 3")));
+			Set("Restore_Pw", "pw") + restore + "show jStartManager\n" + U("getName,getGold,getFishCount 3,getMastersItemValue 3") +
+			"call jStartManager clickedButton_Start\nwait 3\ncall jMainManager eventPlay\ncall jMainManager showTreasure\ncall jTreasureManager clickedButton_Open\ncall jUserData getGold"));
 		Assert.Contains("비밀번호가 틀렸습니다.", shows[1]);
 		Assert.Contains("jStartButton", shows[2]);
 		Assert.Contains("= Kai\n= 777\n= 7\n= 9\n", shows[2]);
+		// The restored vault (item 3, +50%) counts at once: 777 + 1,500 x 1.5.
+		Assert.Contains("= 3027", shows[2]);
 		// Achievements (4 islands) and the used coupons come back too.
 		Assert.Equal("[0,4,0]", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "Achievement_Count")));
-		Assert.Contains("\"Q1\"", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "CouponQuiz_Used")));
+		Assert.Equal("[\"Q1\"]", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "CouponQuiz_Used")));
 		Assert.DoesNotContain("Exception", play.Errors);
 
 		play.StopServers();

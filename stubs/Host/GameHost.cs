@@ -20,6 +20,7 @@ public class GameHost
 		string line;
 		while ((line = Console.ReadLine()) != null && host.Run(line, Console.Out))
 			Console.Out.Flush();
+		Engine.Quit();
 	}
 
 	public GameHost()

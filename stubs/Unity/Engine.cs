@@ -266,6 +266,9 @@ namespace UnityEngine
 			return pendingLoad;
 		}
 
+		/// <summary>The player quits: every object is destroyed (OnDisable, OnDestroy), as Unity does.</summary>
+		public static void Quit() { foreach (GameObject g in roots.ToArray()) DestroyNow(g); }
+
 		/// <summary>Destroys what isn't kept across loads and builds the scene now.</summary>
 		public static void LoadScene(string name)
 		{
