@@ -3,9 +3,10 @@ using System.Collections;
 using System.Linq;
 
 /// <summary>
-/// Fever time, from the gold turtle: the fishermen fish twice as fast for 30 s while the label
-/// counts down, then the speed goes back to 1 (once no other fever runs) and the object removes
-/// itself. It is started without eventPlay, so it leaves the event flag alone (no eventEnd).
+/// Fever time, from the gold turtle: the fishermen fish twice as fast for 30 s (ghost shop item 8
+/// adds its value in percent) while the label counts down, then the speed goes back to 1 (once no
+/// other fever runs) and the object removes itself. It is started without eventPlay, so it leaves
+/// the event flag alone (no eventEnd).
 /// </summary>
 public class jFeverTimeManager : MonoBehaviour {
 
@@ -17,7 +18,7 @@ public class jFeverTimeManager : MonoBehaviour {
 	}
 
 	private IEnumerator feverTime() {
-		for (int s = 30; s > 0; s--) {
+		for (int s = 30 * (100 + jUserData.inst.getGhostShopItemValue(8)) / 100; s > 0; s--) {
 			label_Time.text = (jUIManager.inst.isJapanese() ? "フィーバータイム x2  " : "Fever time x2  ") + s + "s";
 			yield return new WaitForSeconds(1f);
 		}

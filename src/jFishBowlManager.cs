@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The fish bowl: every minute each sea monster held makes the dearest fish price x 10 gold, kept
-/// in ES2 (FishBowl_Gold) until collected; the berry mark shows while some is waiting. A new
-/// voyage forgets the monsters (resetGameData) and removeAllMonster the gold waiting.
+/// The fish bowl: every minute each sea monster held makes the dearest fish price x 10 gold (ghost
+/// shop item 11 adds its value in percent), kept in ES2 (FishBowl_Gold) until collected; the berry
+/// mark shows while some is waiting. A new voyage forgets the monsters (resetGameData) and
+/// removeAllMonster the gold waiting.
 /// </summary>
 public class jFishBowlManager : MonoBehaviour {
 
@@ -30,7 +31,7 @@ public class jFishBowlManager : MonoBehaviour {
 	}
 
 	private void makeGold() {
-		ES2.Save(getGold() + getMonsterCount() * jUserData.inst.getCurrentHighestFishPrice() * 10L, FishBowl_Gold);
+		ES2.Save(getGold() + getMonsterCount() * jUserData.inst.getCurrentHighestFishPrice() * 10L * (100 + jUserData.inst.getGhostShopItemValue(11)) / 100, FishBowl_Gold);
 		checkFishBowlMark();
 		if (object_FishBowl.activeSelf) {
 			showFishBowl();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Runs the fishermen's catch loop. Every Fishing_Interval seconds, divided by the fishing speed
-/// (x1.5 more while the green potion is on), each fisherman shown (fisherman level, at most 8)
+/// (x1.5 more while the green potion is on; ghost shop item 1 adds its value in percent), each fisherman shown (fisherman level, at most 8)
 /// catches one fish: a species by dropRatio among the fish whose level is at most the bait level.
 /// With a catch comes a material with a chance of (Material_Chance + ghostShopItemValue_Material)
 /// per mille, chosen the same way by the fishnet level. A full fishery (capacity x3 while item 4 is
@@ -58,7 +58,7 @@ public class jFisherManManager : MonoBehaviour {
 
 	private IEnumerator fishing() {
 		while (true) {
-			yield return new WaitForSeconds(Fishing_Interval / (fishingSpeed * (isGreenPosion ? Green_Posion_Speed : 1f)));
+			yield return new WaitForSeconds(Fishing_Interval * 100f / (100 + jUserData.inst.getGhostShopItemValue(1)) / (fishingSpeed * (isGreenPosion ? Green_Posion_Speed : 1f)));
 			for (int i = 0; i < fishingMaxCount; i++) {
 				catchFish();
 			}

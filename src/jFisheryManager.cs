@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The fishery: fish held with their prices, selling all of them for gold (count x price of each
-/// species) and the fishery upgrade (its capacity is the row's desc).
+/// species, raised by ghost shop item 7's value in percent) and the fishery upgrade (its capacity is
+/// the row's desc).
 /// </summary>
 public class jFisheryManager : MonoBehaviour {
 
@@ -33,7 +34,7 @@ public class jFisheryManager : MonoBehaviour {
 		for (int i = 1; i <= fish.Count; i++) {
 			int count = jUserData.inst.getFishCount(i);
 			if (count > 0) {
-				rows += fish[i - 1].name + " x" + count.ToString("N0") + "  " + fish[i - 1].price.ToString("N0") + "G\n";
+				rows += fish[i - 1].name + " x" + count.ToString("N0") + "  " + price(fish[i - 1]).ToString("N0") + "G\n";
 			}
 		}
 		label_Table.text = rows.TrimEnd();
@@ -43,9 +44,13 @@ public class jFisheryManager : MonoBehaviour {
 		List<FisheryItemData> fish = jMainManager.inst.getFishData();
 		long gold = 0;
 		for (int i = 1; i <= fish.Count; i++) {
-			gold += (long)jUserData.inst.getFishCount(i) * fish[i - 1].price;
+			gold += jUserData.inst.getFishCount(i) * price(fish[i - 1]);
 		}
 		return gold;
+	}
+
+	private static long price(FisheryItemData fish) {
+		return fish.price * (100L + jUserData.inst.getGhostShopItemValue(7)) / 100;
 	}
 
 	public void clickedButton_SellAll() {

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Scratch tickets (one per island reached). Scratching one takes a ticket and rolls 0-99: below
-/// 60 the dearest fish price x 50 gold, below 90 five jewels, else one of the four potions.
+/// 60 the dearest fish price x 50 gold (ghost shop item 9 adds its value in percent), below 90
+/// five jewels, else one of the four potions.
 /// </summary>
 public class jLotteryManager : MonoBehaviour {
 
@@ -27,7 +28,7 @@ public class jLotteryManager : MonoBehaviour {
 		bool ja = jUIManager.inst.isJapanese();
 		int rand = Random.Range(0, 100);
 		if (rand < 60) {
-			long gold = jUserData.inst.getCurrentHighestFishPrice() * 50L;
+			long gold = jUserData.inst.getCurrentHighestFishPrice() * 50L * (100 + jUserData.inst.getGhostShopItemValue(9)) / 100;
 			jUserData.inst.addGold(gold, true);
 			label_Result.text = ja ? gold.ToString("N0") + "ゴールド当たり！" : "You won " + gold.ToString("N0") + " gold!";
 		} else if (rand < 90) {

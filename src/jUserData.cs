@@ -227,8 +227,9 @@ public class jUserData : MonoSingleton<jUserData> {
 		jAchievementManager.inst.addAchievementCount(jAchievementManager.Achievement_Voyage, 1);
 	}
 
+	// The row's speed, raised by ghost shop item 4's value in percent.
 	public int getFishBoatSpeed() {
-		return load(UserData_FishBoatSpeed, 0);
+		return load(UserData_FishBoatSpeed, 0) * (100 + getGhostShopItemValue(4)) / 100;
 	}
 
 	public void setFishBoatSpeed(int speed) {
@@ -349,9 +350,9 @@ public class jUserData : MonoSingleton<jUserData> {
 		return count;
 	}
 
-	// The fishery's capacity.
+	// The fishery's capacity, raised by ghost shop item 10's value in percent.
 	public int getMaxCatchCount() {
-		return load(UserData_MaxCatchCount, 0);
+		return load(UserData_MaxCatchCount, 0) * (100 + getGhostShopItemValue(10)) / 100;
 	}
 
 	public void setMaxCatchCount(int count) {

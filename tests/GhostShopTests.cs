@@ -80,6 +80,30 @@ public class GhostShopTests
 	}
 
 	[Fact]
+	public void ItemsHeldRaiseFishingBoatFishPriceFeverLotteryFisheryAndBowl()
+	{
+		using var play = new Play();
+		string set = string.Concat(new[] { 1, 4, 7, 8, 9, 10, 11 }.Select(i => "call jUserData setGhostShopItemValue 50 " + i + " false\n"));
+		const string Fish = "call jUserData getFishCount 1\ncall jUserData getFishCount 2\n";
+		string[] o = play.Run(In(set + "call jUserData setFishCount 30 1 false\ncall jUserData_Fish saveFish\ncall jUserData setLottery 9") +
+			"call jMainManager CancelInvoke showSeaEvent_Rand\n" + Fish + "wait 30\n" + Fish + "show label_FishBoatSpeed\nshow label_FisheryPercent\n" +
+			"call jMainManager clickedButton_Fishery\nshow label_Table\ncall jMainManager showGoldTurtle 50\ncall jMainManager clickedButton_GoldTurtle\nshow label_Time\n" +
+			"call jMainManager clickedButton_LotteryTicket\n" + string.Concat(Enumerable.Repeat("call jLotteryManager clickedButton_Scratch\nshow label_Result\n", 9)) +
+			"call jMainManager showSeaEvent 105\ncall jSeaMonsterManager clickedButton_Monster\nwait 60\ncall jMainManager clickedButton_Fishbowl\nshow label_Gold").Split("scene: ");
+		// Item 1: a catch every 2 s instead of 3.
+		int[] c = System.Text.RegularExpressions.Regex.Matches(o[0], @"= (\d+)\n= (\d+)").Select(m => int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[2].Value)).ToArray();
+		Assert.Equal(15, c[1] - c[0]);
+		Assert.Contains("\"54km\"", o[1]);
+		// Item 10: 30 + 15 fish and the materials caught in 75, not 50.
+		Assert.Matches("\"6\\d%\"", o[2]);
+		Assert.Matches("Sardine x\\d+  15G", o[3]);
+		Assert.Contains("\"Fever time x2  45s\"", o[4]);
+		Assert.Contains("\"You won 1,125 gold!\"", string.Concat(o));
+		Assert.Contains("label_Gold \"225\"", o[^1]);
+		Assert.DoesNotContain("Exception", play.Errors);
+	}
+
+	[Fact]
 	public void LastLevelBackToTheListWithoutPriceAndItsDetailHidesThePriceBox()
 	{
 		using var play = new Play();
