@@ -206,6 +206,7 @@ public class jAppellationManager : MonoBehaviour {
 			jMainManager.inst.showSideButtons();
 			jMainManager.inst.showLeaveIsland();
 			
+			jMainManager.inst.StopCoroutine ("addMapDistance");
 			jMainManager.inst.StartCoroutine ("addMapDistance");
 			
 			jMainManager.inst.refreshData_Lottery ();

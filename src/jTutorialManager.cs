@@ -5,7 +5,8 @@ using UnityEngine;
 /// action that calls their stepN_clear (fishery button, closing the popup, converter button,
 /// converting material 1, closing the popup); the others go on with the dialogue's Next button.
 /// Step 3 hands 5 of fish 1 and 3 of fish 2 to see in the fishery, step 10 one conversion's worth
-/// of material 1 and its gold. At the end the tutorial is marked shown, the counts saved, and
+/// of material 1 and tops the gold up to its price (a tutorial begun again after a relaunch gives
+/// no more). At the end the tutorial is marked shown, the counts saved, and
 /// jMainManager.initGame runs again, which starts the game for a returning player.
 /// </summary>
 public class jTutorialManager : MonoSingleton<jTutorialManager> {
@@ -94,7 +95,7 @@ public class jTutorialManager : MonoSingleton<jTutorialManager> {
 		} else if (stepIndex == 10) {
 			FisheryItemData shell = jMainManager.inst.getMaterialData_Unit(1);
 			jUserData.inst.setMaterialCount(shell.transformCost, 1, true);
-			jUserData.inst.addGold(shell.transformGold, true);
+			jUserData.inst.addGold(System.Math.Max(0, shell.transformGold - jUserData.inst.getGold()), true);
 		}
 
 		jDialogueManager.inst.showDialogue(string.Empty, (jUIManager.inst.isJapanese() ? ment_Ja : ment_En)[stepIndex - 1], true);

@@ -43,11 +43,12 @@ call jMainManager IsInvoking showSeaEvent_Rand"));
 	public void TutorialGoesOnOnlyWithTheNamedActionsAndEndsWithFishing()
 	{
 		using var play = new Play();
-		string output = play.Run("wait 2\ncall jUIManager gotoScene scMain\nwait 3\nshow jDialogueManager\n" + Next + Next +
+		// 100 gold held, as a tutorial begun before a relaunch leaves it: step 10 gives no more.
+		string output = play.Run("wait 2\ncall jUserData setGold 100\ncall jUIManager gotoScene scMain\nwait 3\nshow jDialogueManager\n" + Next + Next +
 			"show jDialogueManager\ncall jMainManager clickedButton_Fishing\ncall jMainManager clickedButton_Fishery\n" + Close +
 			"show popupMenuManager\ncall jUserData getFishCount 1\n" + Next + Next + Next + Next + Close + Next + Next +
 			"call jMainManager clickedButton_MatTransformer\ncall TransformerItem01 clickedButton_Transform\ncall jUserData getMaterialCount 2\n" +
-			Close + "show jMainManager\nshow jDialogueManager\n" + Next + "call jUserData getShownTutorial\nwait 1.5\nshow jMainManager\nshow jTutorialManager");
+			Close + "show jMainManager\nshow jDialogueManager\n" + Next + "call jUserData getShownTutorial\nwait 1.5\nshow jMainManager\nshow jTutorialManager\ncall jUserData getGold");
 		string[] shows = Shows(output);
 		Assert.Contains("object_Button_Next", shows[1]);
 		Assert.Contains("Tap the fishery button", shows[2]);
@@ -61,6 +62,7 @@ call jMainManager IsInvoking showSeaEvent_Rand"));
 		Assert.Contains("= True", shows[5]);
 		Assert.Contains("FisherMan1 (playing Default)", shows[6]);
 		Assert.Contains("no active object named jTutorialManager", shows[7]);
+		Assert.Contains("= 0", shows[7]);
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class MenuTests
@@ -118,6 +119,30 @@ call jUserData getDistance").Split("scene: ");
 		Assert.Contains("label_Desc1 \"You got Eastern Sea Treasure #1 and 1 Lotto ticket!\"", shows[3]);
 		Assert.Contains("label_RewardState \"Puzzle 10% complete\"", shows[4]);
 		Assert.Matches("= 1\n= 0\\.5[2-9]", shows[4]);
+		Assert.DoesNotContain("Exception", play.Errors);
+	}
+
+	[Fact]
+	public void AnIslandWaitingBehindAnEventAcrossTheStartSceneSailsOnAtOneSpeed()
+	{
+		using var play = new Play();
+		string o = play.Run(ToMain("call jUserData setDistance 0.45") + @"call jMainManager showSeaEvent 15
+wait 6
+call jMainManager clickedButton_Back
+call backButtonPopupManager ClickedButton_O
+wait 2
+call jStartManager clickedButton_Start
+wait 4.5
+call jAppellationManager clickedButton_StoryBottle
+wait 3
+call jAppellationManager clickedButton_Confirm
+call jAppellationManager clickedButton_RewardBox
+call jAppellationManager clickedButton_Confirm
+call jUserData getDistance
+wait 30
+call jUserData getDistance");
+		float[] d = Regex.Matches(o, @"= ([\d.]+)\n").Select(m => float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		Assert.InRange(d[^1] - d[^2], 0.29f, 0.31f);
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 
