@@ -63,7 +63,7 @@ public class jEventManager : MonoSingleton<jEventManager> {
 	private string priceText(int jewel, int blackPearl) {
 		bool ja = jUIManager.inst.isJapanese();
 		if (jewel > 0) {
-			return jewel + (ja ? " ジュエル" : " jewels");
+			return jewel + (ja ? " 宝石" : " jewels");
 		}
 		return blackPearl + (ja ? " 黒真珠" : " black pearls");
 	}
