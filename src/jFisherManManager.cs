@@ -4,11 +4,12 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Runs the fishermen's catch loop. Every Fishing_Interval seconds, divided by the fishing speed
-/// (x1.5 more while the green potion is on; ghost shop item 1 adds its value in percent), each fisherman shown (fisherman level, at most 8)
-/// catches one fish: a species by dropRatio among the fish whose level is at most the bait level.
-/// With a catch comes a material with a chance of (Material_Chance + ghostShopItemValue_Material)
-/// per mille, chosen the same way by the fishnet level. A full fishery (capacity x3 while item 4 is
-/// in use) takes no catch and bounces the fishery button.
+/// (x1.5 more while the green potion is on; ghost shop item 1 adds its value in percent), each
+/// fisherman shown (fisherman level, at most 8) catches one fish: a species by dropRatio among the
+/// fish whose level is at most the bait level. With a catch comes a material with a chance of
+/// (Material_Chance + ghostShopItemValue_Material) per mille, chosen the same way by the fishnet
+/// level. A full fishery (capacity x3 while item 4 is in use) takes no catch and bounces the
+/// fishery button.
 /// </summary>
 public class jFisherManManager : MonoBehaviour {
 
