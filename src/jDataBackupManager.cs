@@ -25,7 +25,7 @@ public class jDataBackupManager : MonoBehaviour
 	public UIInput input_Restore_Id;
 	public UIInput input_Restore_Pw;
 
-	private string serverUrl = "http://backup.example/becomeFisherman/";
+	private string serverUrl = "https://backup.example/becomeFisherman/";
 
 	void Start()
 	{
@@ -261,7 +261,7 @@ public class jDataBackupManager : MonoBehaviour
 		Debug.LogError("regUserCallBack : " + packet);
 
 		JSONObject json = new JSONObject(packet);
-		if (json == null)
+		if (json == null || json.GetField("code") == null)
 		{
 			Debug.LogError("Failed Result:" + packet);
 			return;
@@ -315,7 +315,7 @@ public class jDataBackupManager : MonoBehaviour
 		Debug.LogError("logoutCallBack : " + packet);
 
 		JSONObject json = new JSONObject(packet);
-		if (json == null)
+		if (json == null || json.GetField("code") == null)
 		{
 			Debug.LogError("Failed Result:" + packet);
 			return;
@@ -374,7 +374,7 @@ public class jDataBackupManager : MonoBehaviour
 		Debug.LogError("backupCallBack : " + packet);
 
 		JSONObject json = new JSONObject(packet);
-		if (json == null)
+		if (json == null || json.GetField("code") == null)
 		{
 			Debug.LogError("Failed Result:" + packet);
 			return;
@@ -514,7 +514,7 @@ public class jDataBackupManager : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("id", getLoginID());
 		form.AddField("UserData_Name", MonoSingleton<jUserData>.inst.getName());
-		form.AddField("UserData_Distance", MonoSingleton<jUserData>.inst.getDistance().ToString());
+		form.AddField("UserData_Distance", MonoSingleton<jUserData>.inst.getDistance().ToString(System.Globalization.CultureInfo.InvariantCulture));
 		form.AddField("UserData_DistanceLevel", MonoSingleton<jUserData>.inst.getLevel().ToString());
 		form.AddField("UserData_Level_Fishery", MonoSingleton<jUserData>.inst.getFisheryLevel().ToString());
 		form.AddField("UserData_Level_Fishboat", MonoSingleton<jUserData>.inst.getFishBoatLevel().ToString());
@@ -565,7 +565,7 @@ public class jDataBackupManager : MonoBehaviour
 		Debug.LogError("loginCallBack : " + packet);
 
 		JSONObject json = new JSONObject(packet);
-		if (json == null)
+		if (json == null || json.GetField("code") == null)
 		{
 			Debug.LogError("Failed Result:" + packet);
 			return;
@@ -611,7 +611,7 @@ public class jDataBackupManager : MonoBehaviour
 		Debug.LogError("restoreCallBack : " + packet);
 
 		JSONObject json = new JSONObject(packet);
-		if (json == null)
+		if (json == null || json.GetField("code") == null)
 		{
 			Debug.LogError("Failed Result:" + packet);
 			return;
@@ -665,7 +665,7 @@ public class jDataBackupManager : MonoBehaviour
 			MonoSingleton<jUserData>.inst.setName(userData_Name);
 
 			MonoSingleton<jUserData>.inst.setLevel(int.Parse(userData_DistanceLevel));
-			MonoSingleton<jUserData>.inst.setDistance(float.Parse(userData_Distance));
+			MonoSingleton<jUserData>.inst.setDistance(float.Parse(userData_Distance, System.Globalization.CultureInfo.InvariantCulture));
 
 			MonoSingleton<jUserData>.inst.setFisheryLevel(int.Parse(userData_Level_Fishery));
 
@@ -825,6 +825,7 @@ public class jDataBackupManager : MonoBehaviour
 		}
 		else
 		{
+			setLoginState(false);
 			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 	}

@@ -126,7 +126,9 @@ public class jLetterManager : MonoBehaviour
 			
 			int puzzleIndex = button.index;
 			
-			if(MonoSingleton<jUIManager>.inst.isJapanese() ){
+			if( puzzleIndex == jUserData.Spot_Index_Max + 1 ){
+				label_Title.text = epilogue_;
+			}else if(MonoSingleton<jUIManager>.inst.isJapanese() ){
 				label_Title.text = puzzleIndex + "番目の手紙";
 			}else{
 				if(puzzleIndex % 10 == 1 && puzzleIndex/10 != 1){

@@ -157,13 +157,13 @@ public class jMatTransformerItem : MonoBehaviour {
 		// Integer division: 25 units at a cost of 10 give 2 conversions and leave 5.
 		int count = jUserData.inst.getMaterialCount(itemIndex) / transformCost;
 
-		// Total gold for all conversions; a large count times a high price can overflow int.
-		if(transformGold * count > jUserData.inst.getGold()){
+		// Total gold for all conversions, in long so a large count times a high price can't overflow.
+		if((long)transformGold * count > jUserData.inst.getGold()){
 			jAudioManager.inst.playSfx("lack");
 			return;
 		}
 
-		jUserData.inst.addGold(transformGold * count * -1, true);
+		jUserData.inst.addGold((long)transformGold * count * -1, true);
 
 		jUserData.inst.addMaterialCount(itemIndex, count * transformCost * -1, false);
 		jUserData.inst.addMaterialCount(itemIndex + 1, count, false);

@@ -107,6 +107,7 @@ public class jParseManager : MonoBehaviour {
                 } else {
                     MonoSingleton<jStartManager>.inst.setStartButton(false);
                     MonoSingleton<jStartManager>.inst.showButtons();
+                    isSaveIng_UserData = false;
                     break;
                 }
 
@@ -365,7 +366,7 @@ public class jParseManager : MonoBehaviour {
     public void login(LoginType type) {
 
         // loginType is set before the async callback runs because the user id is built from it
-        // afterwards.
+        // afterwards; a failed or cancelled sign-in puts the saved type back.
         loginType = type;
         newLoginType = type;
 
@@ -400,6 +401,7 @@ public class jParseManager : MonoBehaviour {
                 }
 
             } else {
+                loginType = getLoginType();
                 Debug.LogError("Player auth failed");
                 AndroidToast.ShowToastNotification("Player auth failed");
             }
@@ -456,6 +458,8 @@ public class jParseManager : MonoBehaviour {
             } else {
                 loginSuccess();
             }
+        } else {
+            loginType = getLoginType();
         }
     }
 
@@ -468,6 +472,7 @@ public class jParseManager : MonoBehaviour {
         if (SPFacebook.instance.IsLoggedIn) {
             SPFacebook.Instance.LoadUserData();
         } else {
+            loginType = getLoginType();
             SPFacebook.Instance.Logout();
         }
     }

@@ -132,8 +132,8 @@ public class jPet : MonoBehaviour {
 		if (this.IsInvoking("refreshTimer")) {
 			this.CancelInvoke("refreshTimer");
 		}
-		refreshTimer();
 		fakeCount = 3;
+		refreshTimer();
 	}
 
 	private void refreshTimer() {
@@ -361,12 +361,11 @@ public class jPet : MonoBehaviour {
 		// The -2 and false arguments are passed the same way in all three callbacks here.
 		JSONObject obj = new JSONObject(packet, -2, false, false);
 
-		if (obj == null) {
+		if (obj == null || obj.GetField("code") == null) {
 			showErrorMessage ();
 			return;
 		}
 
-		// GetField returning null for a missing "code" would throw here. This is not guarded.
 		string code = obj.GetField("code").str;
 
 		if (code.Equals("Y")) {
@@ -390,7 +389,7 @@ public class jPet : MonoBehaviour {
 
 		JSONObject obj = new JSONObject(packet, -2, false, false);
 
-		if (obj == null) {
+		if (obj == null || obj.GetField("code") == null) {
 			showErrorMessage ();
 			return;
 		}
@@ -476,7 +475,7 @@ public class jPet : MonoBehaviour {
 
 		JSONObject obj = new JSONObject(packet, -2, false, false);
 
-		if (obj == null) {
+		if (obj == null || obj.GetField("code") == null) {
 			showErrorMessage ();
 			return;
 		}

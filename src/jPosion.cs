@@ -43,7 +43,7 @@ public class jPosion : MonoBehaviour
     {
         JSONObject json = new JSONObject(packet);
 
-        if (json == null)
+        if (json == null || json.GetField("code") == null)
         {
             showErrorMessage();
             return;
@@ -93,7 +93,7 @@ public class jPosion : MonoBehaviour
     {
         JSONObject json = new JSONObject(packet);
 
-        if (json == null)
+        if (json == null || json.GetField("code") == null)
         {
             showErrorMessage();
             return;
@@ -170,7 +170,7 @@ public class jPosion : MonoBehaviour
 
         JSONObject json = new JSONObject(packet);
 
-        if (json == null)
+        if (json == null || json.GetField("code") == null)
         {
             showErrorMessage();
             return;

@@ -80,7 +80,10 @@ call TransformerItem01 clickedButton_TransformAll
 call TransformerItem13 clickedButton_Transform
 show object_MatTransformer
 show jAudioManager
-show label_Gold").Split("scene: ");
+show label_Gold
+call jUserData setMaterialCount 30000000 13 false
+call TransformerItem13 clickedButton_TransformAll
+call jUserData getGold").Split("scene: ");
 		Assert.Contains("label_count \"15\"", shows[1]);
 		Assert.Contains("object_AllButton", shows[1]);
 		Assert.Contains("label_count \"5\"", shows[2]);
@@ -92,6 +95,8 @@ show label_Gold").Split("scene: ");
 		Assert.Contains("label_count \"10\"", shows[2]);
 		Assert.Contains("(played lack)", shows[3]);
 		Assert.Contains("\"860\"", shows[4]);
+		// 3,000,000 conversions at 910 gold are far beyond the 860 held: nothing is paid out.
+		Assert.Contains("= 860", shows[4]);
 		Assert.DoesNotContain("Exception", play.Errors);
 	}
 

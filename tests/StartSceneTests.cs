@@ -90,6 +90,17 @@ public class StartSceneTests
 	}
 
 	[Fact]
+	public void ANamelessRecordAsksTheNameAndSavesIt()
+	{
+		using var play = new Play();
+		play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\ncall jParseManager setUserData");
+		play.Env["GAME_DATA_DIR"] += "2";
+		Assert.Contains("object_Name", play.Run(ToStart + SignIn("GPG", "Kai").Replace("call input", "show jStartManager\ncall input")));
+		play.Env["GAME_DATA_DIR"] += "3";
+		Assert.Contains("= Kai", play.Run(ToStart + "call jStartManager clickedButton_GPG\nwait 0.1\ncall jUserData getName"));
+	}
+
+	[Fact]
 	public void RegisterBackUpLogOutRestore()
 	{
 		using var play = new Play().WithServers();
@@ -131,6 +142,15 @@ call jDataBackupManager showDataBackup
 		Assert.Equal("[\"Q1\"]", File.ReadAllText(Path.Combine(play.Env["GAME_DATA_DIR"], "CouponQuiz_Used")));
 		Assert.DoesNotContain("Exception", play.Errors);
 
+		// An account with no backup: the restore fails and leaves the device signed out, free to try again.
+		string restored = play.Env["GAME_DATA_DIR"];
+		play.Env["GAME_DATA_DIR"] += "3";
+		play.Run(ToStart + "call jStartManager clickedButton_Backup\n" + Set("Reg_Id", "new@sea.jp") + Set("Reg_Pw1", "pw") + Set("Reg_Pw2", "pw") + reg + "wait 0.3");
+		play.Env["GAME_DATA_DIR"] += "4";
+		Assert.Contains("= False", play.Run(ToStart + "call jStartManager clickedButton_Restore\n" + Set("Restore_Pw", "pw") +
+			restore.Replace("kai@", "new@") + "call jDataBackupManager getLoginState"));
+
+		play.Env["GAME_DATA_DIR"] = restored;
 		play.StopServers();
 		Assert.Contains("인터넷에 연결할 수 없습니다.", play.Run("wait 2\ncall jStartManager clickedButton_Backup\n" +
 			"call jDataBackupManager clickedButton_Backup\nwait 0.3\nshow object_Popup"));

@@ -1,5 +1,5 @@
 // Stand-in for Unity's WWW and WWWForm: a real HTTP request, made at once, with the host names the
-// game's code uses mapped to this machine by GAME_HOSTS ("name=host:port,...").
+// game's code uses mapped to this machine by GAME_HOSTS ("name=host:port,...", plain HTTP there).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -50,6 +50,7 @@ namespace UnityEngine
 				string[] kv = pair.Split('=');
 				if (kv.Length != 2 || kv[0].Trim() != b.Host) continue;
 				string[] hp = kv[1].Trim().Split(':');
+				b.Scheme = "http";	// the stand-in servers on this machine speak plain HTTP
 				b.Host = hp[0];
 				b.Port = hp.Length > 1 ? int.Parse(hp[1]) : 80;
 				break;
