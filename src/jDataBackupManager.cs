@@ -614,6 +614,7 @@ public class jDataBackupManager : MonoBehaviour
 		if (json == null || json.GetField("code") == null)
 		{
 			Debug.LogError("Failed Result:" + packet);
+			setLoginState(false);
 			return;
 		}
 
