@@ -164,14 +164,14 @@ public class jDataBackupManager : MonoBehaviour
 
 	public void clickedButton_Close()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 
 		closeDataBackup();
 	}
 
 	public void clickedButton_Reg()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 
 		if (input_Reg_Id.value.Length == 0)
 		{
@@ -190,13 +190,13 @@ public class jDataBackupManager : MonoBehaviour
 
 		if (input_Reg_Pw1.value.Equals(input_Reg_Pw2.value) == false)
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("패스워드가 일치하지 않습니다.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("패스워드가 일치하지 않습니다.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			return;
 		}
 
 		if(!input_Reg_Id.value.Contains("@") || !input_Reg_Id.value.Contains("."))
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("아이디는 이메일 형식으로 입력해주세요.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("아이디는 이메일 형식으로 입력해주세요.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			return;
 		}
 
@@ -205,14 +205,14 @@ public class jDataBackupManager : MonoBehaviour
 
 	public void clickedButton_Logout()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 
 		if (getLoginState() == false)
 		{
 			return;
 		}
 
-		MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("로그아웃 시 일부 데이터가 손실될 수 있습니다.\n기기변경이나 부득이한 앱 삭제 시에만 사용해주세요.", 0f, jSimplePopupManager.PopupType.PopupType_Select, logoutPopupCallback, string.Empty, null, string.Empty, "Cancel", "OK");
+		jSimplePopupManager.inst.showSimplePopup("로그아웃 시 일부 데이터가 손실될 수 있습니다.\n기기변경이나 부득이한 앱 삭제 시에만 사용해주세요.", 0f, jSimplePopupManager.PopupType.PopupType_Select, logoutPopupCallback, string.Empty, null, string.Empty, "Cancel", "OK");
 	}
 
 	void logoutPopupCallback(string param)
@@ -222,7 +222,7 @@ public class jDataBackupManager : MonoBehaviour
 
 	public void clickedButton_Backup()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 
 		if (getLoginState() == false)
 		{
@@ -234,7 +234,7 @@ public class jDataBackupManager : MonoBehaviour
 
 	public void clickedButton_Restore()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 
 		if (getLoginState())
 		{
@@ -282,7 +282,7 @@ public class jDataBackupManager : MonoBehaviour
 		}
 		else
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 	}
 
@@ -291,7 +291,7 @@ public class jDataBackupManager : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("id", input_Reg_Id.value);
 		form.AddField("passwd", input_Reg_Pw1.value);
-		form.AddField("nick", MonoSingleton<jUserData>.inst.getName());
+		form.AddField("nick", jUserData.inst.getName());
 
 		WWW www = new WWW(serverUrl + "user/excuteRegUser.ctv", form);
 
@@ -301,7 +301,7 @@ public class jDataBackupManager : MonoBehaviour
 
 		if (www.error != null)
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			yield break;
 		}
 
@@ -335,16 +335,16 @@ public class jDataBackupManager : MonoBehaviour
 			jUserData_Fish.resetFish();
 			jUserData_Material.resetMaterial();
 
-			MonoSingleton<jStartManager>.inst.setButtonLogoutState();
-			MonoSingleton<jUserData>.inst.setShownIntro(true);
+			jStartManager.inst.setButtonLogoutState();
+			jUserData.inst.setShownIntro(true);
 
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("로그아웃에 성공하였습니다.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("로그아웃에 성공하였습니다.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 
 			Invoke("closeDataBackup", 1.0f);
 		}
 		else
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 	}
 
@@ -361,7 +361,7 @@ public class jDataBackupManager : MonoBehaviour
 
 		if (www.error != null)
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			yield break;
 		}
 
@@ -387,11 +387,11 @@ public class jDataBackupManager : MonoBehaviour
 			setLoginTime(json.GetField("data").str);
 			label_Backup_LastTime.text = getLoginTime();
 
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 		else
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 	}
 
@@ -399,7 +399,7 @@ public class jDataBackupManager : MonoBehaviour
 	{
 		int specialFisherman = 0;
 
-		bool[] special_ = MonoSingleton<jUserData>.inst.getSpecialFisherman_All();
+		bool[] special_ = jUserData.inst.getSpecialFisherman_All();
 		for (int i = 0; i < jUserData.SpecialFisherMan_Count; ++i)
 		{
 			if (special_[i])
@@ -417,13 +417,13 @@ public class jDataBackupManager : MonoBehaviour
 		JSONObject jsonGhostShop = new JSONObject();
 		for (int i = 0; i < jUserData.GhostShopItem_Index_Max; ++i)
 		{
-			jsonGhostShop.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getGhostShopItemLevel(i + 1).ToString());
+			jsonGhostShop.AddField((i + 1).ToString(), jUserData.inst.getGhostShopItemLevel(i + 1).ToString());
 		}
 
 		JSONObject jsonGhostShopValue = new JSONObject();
 		for (int i = 0; i < jUserData.GhostShopItem_Index_Max; ++i)
 		{
-			jsonGhostShopValue.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getGhostShopItemValue(i + 1).ToString());
+			jsonGhostShopValue.AddField((i + 1).ToString(), jUserData.inst.getGhostShopItemValue(i + 1).ToString());
 		}
 
 		JSONObject jsonQuest = new JSONObject();
@@ -434,35 +434,35 @@ public class jDataBackupManager : MonoBehaviour
 		JSONObject jsonPosion = new JSONObject();
 		for (int i = 0; i < 4; ++i)
 		{
-			jsonPosion.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getPosionCount(i + 1).ToString());
+			jsonPosion.AddField((i + 1).ToString(), jUserData.inst.getPosionCount(i + 1).ToString());
 		}
 
 		JSONObject jsonFish = new JSONObject();
 		for (int i = 0; i < jUserData.Fish_Index_Max; ++i)
 		{
-			jsonFish.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getFishCount(i + 1).ToString());
+			jsonFish.AddField((i + 1).ToString(), jUserData.inst.getFishCount(i + 1).ToString());
 		}
 
 		JSONObject jsonMaterial = new JSONObject();
 		for (int i = 0; i < jUserData.Material_Index_Max; ++i)
 		{
-			jsonMaterial.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getMaterialCount(i + 1).ToString());
+			jsonMaterial.AddField((i + 1).ToString(), jUserData.inst.getMaterialCount(i + 1).ToString());
 		}
 
 		JSONObject jsonAchievement = new JSONObject();
-		for (int i = 0; i < MonoSingleton<jAchievementManager>.inst.achievementState.Length; ++i)
+		for (int i = 0; i < jAchievementManager.inst.achievementState.Length; ++i)
 		{
-			jsonAchievement.AddField((i + 1).ToString(), MonoSingleton<jAchievementManager>.inst.achievementState[i].ToString());
+			jsonAchievement.AddField((i + 1).ToString(), jAchievementManager.inst.achievementState[i].ToString());
 		}
 
 		JSONObject jsonAchievementCount = new JSONObject();
-		for (int i = 0; i < MonoSingleton<jAchievementManager>.inst.achievementCount.Length; ++i)
+		for (int i = 0; i < jAchievementManager.inst.achievementCount.Length; ++i)
 		{
-			jsonAchievementCount.AddField((i + 1).ToString(), MonoSingleton<jAchievementManager>.inst.achievementCount[i].ToString());
+			jsonAchievementCount.AddField((i + 1).ToString(), jAchievementManager.inst.achievementCount[i].ToString());
 		}
 
 		JSONObject jsonSeamonster = new JSONObject();
-		Dictionary<string, int> monster_ = MonoSingleton<jUserData>.inst.getFishBowlMonster();
+		Dictionary<string, int> monster_ = jUserData.inst.getFishBowlMonster();
 		jsonSeamonster.AddField("0", "0");
 		if (monster_.Count > 0)
 		{
@@ -477,7 +477,7 @@ public class jDataBackupManager : MonoBehaviour
 		JSONObject jsonPuzzleReward = new JSONObject();
 		for (int i = 0; i < 5; ++i)
 		{
-			if (MonoSingleton<jUserData>.inst.getPuzzleRewardState(i + 1))
+			if (jUserData.inst.getPuzzleRewardState(i + 1))
 			{
 				jsonPuzzleReward.AddField((i + 1).ToString(), "1");
 			}
@@ -488,7 +488,7 @@ public class jDataBackupManager : MonoBehaviour
 		}
 
 		JSONObject jsonQuiz = new JSONObject();
-		List<string> quiz_ = MonoSingleton<jCouponQuizManager>.inst.getUsedCouponQuiz();
+		List<string> quiz_ = jCouponQuizManager.inst.getUsedCouponQuiz();
 		jsonQuiz.AddField("0", "0");
 		if (quiz_.Count > 0)
 		{
@@ -502,36 +502,36 @@ public class jDataBackupManager : MonoBehaviour
 		JSONObject jsonMastersLevel = new JSONObject();
 		for (int i = 0; i < mastersCount; ++i)
 		{
-			jsonMastersLevel.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getMastersItemLevel(i + 1).ToString());
+			jsonMastersLevel.AddField((i + 1).ToString(), jUserData.inst.getMastersItemLevel(i + 1).ToString());
 		}
 
 		JSONObject jsonMastersValue = new JSONObject();
 		for (int i = 0; i < mastersCount; ++i)
 		{
-			jsonMastersValue.AddField((i + 1).ToString(), MonoSingleton<jUserData>.inst.getMastersItemValue(i + 1).ToString());
+			jsonMastersValue.AddField((i + 1).ToString(), jUserData.inst.getMastersItemValue(i + 1).ToString());
 		}
 
 		WWWForm form = new WWWForm();
 		form.AddField("id", getLoginID());
-		form.AddField("UserData_Name", MonoSingleton<jUserData>.inst.getName());
-		form.AddField("UserData_Distance", MonoSingleton<jUserData>.inst.getDistance().ToString(System.Globalization.CultureInfo.InvariantCulture));
-		form.AddField("UserData_DistanceLevel", MonoSingleton<jUserData>.inst.getLevel().ToString());
-		form.AddField("UserData_Level_Fishery", MonoSingleton<jUserData>.inst.getFisheryLevel().ToString());
-		form.AddField("UserData_Level_Fishboat", MonoSingleton<jUserData>.inst.getFishBoatLevel().ToString());
+		form.AddField("UserData_Name", jUserData.inst.getName());
+		form.AddField("UserData_Distance", jUserData.inst.getDistance().ToString(System.Globalization.CultureInfo.InvariantCulture));
+		form.AddField("UserData_DistanceLevel", jUserData.inst.getLevel().ToString());
+		form.AddField("UserData_Level_Fishery", jUserData.inst.getFisheryLevel().ToString());
+		form.AddField("UserData_Level_Fishboat", jUserData.inst.getFishBoatLevel().ToString());
 		form.AddField("UserData_Level_SpecialFisherman", specialFisherman.ToString());
-		form.AddField("UserData_Level_Fisherman", MonoSingleton<jUserData>.inst.getFisherManLevel().ToString());
-		form.AddField("UserData_Level_Fishnet", MonoSingleton<jUserData>.inst.getFishNetLevel().ToString());
-		form.AddField("UserData_Level_Bait", MonoSingleton<jUserData>.inst.getBaitLevel().ToString());
+		form.AddField("UserData_Level_Fisherman", jUserData.inst.getFisherManLevel().ToString());
+		form.AddField("UserData_Level_Fishnet", jUserData.inst.getFishNetLevel().ToString());
+		form.AddField("UserData_Level_Bait", jUserData.inst.getBaitLevel().ToString());
 		form.AddField("UserData_Level_Pet", jsonPet.ToString());
 		form.AddField("UserData_Level_GhostShop", jsonGhostShop.ToString());
 		form.AddField("UserData_Level_GhostShopValue", jsonGhostShopValue.ToString());
-		form.AddField("UserData_Level_Fishbowl", MonoSingleton<jUserData>.inst.getFishBowlLevel().ToString());
+		form.AddField("UserData_Level_Fishbowl", jUserData.inst.getFishBowlLevel().ToString());
 		form.AddField("UserData_Level_Quest", jsonQuest.ToString());
-		form.AddField("UserData_Level_Puzzle", MonoSingleton<jUserData>.inst.getPuzzle().ToString());
-		form.AddField("UserData_Gold", MonoSingleton<jUserData>.inst.getGold().ToString());
-		form.AddField("UserData_Jewel", MonoSingleton<jUserData>.inst.getJewel().ToString());
-		form.AddField("UserData_Blackpearl", MonoSingleton<jUserData>.inst.getBlackPearl().ToString());
-		form.AddField("UserData_Lottery", MonoSingleton<jUserData>.inst.getLottery().ToString());
+		form.AddField("UserData_Level_Puzzle", jUserData.inst.getPuzzle().ToString());
+		form.AddField("UserData_Gold", jUserData.inst.getGold().ToString());
+		form.AddField("UserData_Jewel", jUserData.inst.getJewel().ToString());
+		form.AddField("UserData_Blackpearl", jUserData.inst.getBlackPearl().ToString());
+		form.AddField("UserData_Lottery", jUserData.inst.getLottery().ToString());
 		form.AddField("UserData_Posion", jsonPosion.ToString());
 		form.AddField("UserData_Fish", jsonFish.ToString());
 		form.AddField("UserData_Material", jsonMaterial.ToString());
@@ -540,7 +540,7 @@ public class jDataBackupManager : MonoBehaviour
 		form.AddField("UserData_Seamonster", jsonSeamonster.ToString());
 		form.AddField("UserData_Reward_Puzzle", jsonPuzzleReward.ToString());
 		form.AddField("UserData_Reward_Coupon", jsonQuiz.ToString());
-		form.AddField("UserData_ResetCount", MonoSingleton<jUserData>.inst.getResetCount().ToString());
+		form.AddField("UserData_ResetCount", jUserData.inst.getResetCount().ToString());
 		form.AddField("UserData_MastersItem_Level", jsonMastersLevel.ToString());
 		form.AddField("UserData_MastersItem_Value", jsonMastersValue.ToString());
 
@@ -552,7 +552,7 @@ public class jDataBackupManager : MonoBehaviour
 
 		if (www.error != null)
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			yield break;
 		}
 
@@ -580,7 +580,7 @@ public class jDataBackupManager : MonoBehaviour
 		}
 		else
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 	}
 
@@ -598,7 +598,7 @@ public class jDataBackupManager : MonoBehaviour
 
 		if (www.error != null)
 		{
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			yield break;
 		}
 
@@ -661,42 +661,42 @@ public class jDataBackupManager : MonoBehaviour
 			setLoginState(true);
 			setLoginID(userId);
 
-			MonoSingleton<jUserData>.inst.setShownTutorial(true);
+			jUserData.inst.setShownTutorial(true);
 
-			MonoSingleton<jUserData>.inst.setName(userData_Name);
+			jUserData.inst.setName(userData_Name);
 
-			MonoSingleton<jUserData>.inst.setLevel(int.Parse(userData_DistanceLevel));
-			MonoSingleton<jUserData>.inst.setDistance(float.Parse(userData_Distance, System.Globalization.CultureInfo.InvariantCulture));
+			jUserData.inst.setLevel(int.Parse(userData_DistanceLevel));
+			jUserData.inst.setDistance(float.Parse(userData_Distance, System.Globalization.CultureInfo.InvariantCulture));
 
-			MonoSingleton<jUserData>.inst.setFisheryLevel(int.Parse(userData_Level_Fishery));
+			jUserData.inst.setFisheryLevel(int.Parse(userData_Level_Fishery));
 
-			MonoSingleton<jUserData>.inst.setFishBoatLevel(int.Parse(userData_Level_Fishboat));
+			jUserData.inst.setFishBoatLevel(int.Parse(userData_Level_Fishboat));
 
 			int Count = int.Parse(userData_Level_SpecialFisherman);
 			for (int i = 0; i < Count; ++i)
 			{
-				MonoSingleton<jUserData>.inst.setSpecialFisherman_New(i + 1);
+				jUserData.inst.setSpecialFisherman_New(i + 1);
 			}
 
-			MonoSingleton<jUserData>.inst.setFisherManLevel(int.Parse(userData_Level_Fisherman));
+			jUserData.inst.setFisherManLevel(int.Parse(userData_Level_Fisherman));
 
-			MonoSingleton<jUserData>.inst.setFishNetLevel(int.Parse(userData_Level_Fishnet));
+			jUserData.inst.setFishNetLevel(int.Parse(userData_Level_Fishnet));
 
-			MonoSingleton<jUserData>.inst.setBaitLevel(int.Parse(userData_Level_Bait));
+			jUserData.inst.setBaitLevel(int.Parse(userData_Level_Bait));
 
-			MonoSingleton<jUserData>.inst.setFishBowlLevel(int.Parse(userData_Level_Fishbowl));
+			jUserData.inst.setFishBowlLevel(int.Parse(userData_Level_Fishbowl));
 
-			MonoSingleton<jUserData>.inst.setPuzzle(int.Parse(userData_Level_Puzzle));
+			jUserData.inst.setPuzzle(int.Parse(userData_Level_Puzzle));
 
-			MonoSingleton<jUserData>.inst.setGold(long.Parse(userData_Gold));
+			jUserData.inst.setGold(long.Parse(userData_Gold));
 
-			MonoSingleton<jUserData>.inst.setJewel(int.Parse(userData_Jewel));
+			jUserData.inst.setJewel(int.Parse(userData_Jewel));
 
-			MonoSingleton<jUserData>.inst.setBlackPearl(int.Parse(userData_Blackpearl));
+			jUserData.inst.setBlackPearl(int.Parse(userData_Blackpearl));
 
-			MonoSingleton<jUserData>.inst.setLottery(int.Parse(userData_Lottery));
+			jUserData.inst.setLottery(int.Parse(userData_Lottery));
 
-			MonoSingleton<jUserData>.inst.setResetCount(int.Parse(userData_ResetCount));
+			jUserData.inst.setResetCount(int.Parse(userData_ResetCount));
 
 			for (int i = 0; i < userData_Level_Pet.keys.Count; ++i)
 			{
@@ -709,14 +709,14 @@ public class jDataBackupManager : MonoBehaviour
 			{
 				int value = int.Parse(userData_Level_GhostShop.GetField(userData_Level_GhostShop.keys[i]).str);
 				int index = int.Parse(userData_Level_GhostShop.keys[i]);
-				MonoSingleton<jUserData>.inst.setGhostShopItemLevel(value, index, false);
+				jUserData.inst.setGhostShopItemLevel(value, index, false);
 			}
 
 			for (int i = 0; i < userData_Level_GhostShopValue.keys.Count; ++i)
 			{
 				int value = int.Parse(userData_Level_GhostShopValue.GetField(userData_Level_GhostShopValue.keys[i]).str);
 				int index = int.Parse(userData_Level_GhostShopValue.keys[i]);
-				MonoSingleton<jUserData>.inst.setGhostShopItemValue(value, index, false);
+				jUserData.inst.setGhostShopItemValue(value, index, false);
 			}
 
 			for (int i = 0; i < userData_Level_Quest.keys.Count; ++i)
@@ -730,14 +730,14 @@ public class jDataBackupManager : MonoBehaviour
 			{
 				int value = int.Parse(userData_Posion.GetField(userData_Posion.keys[i]).str);
 				int index = int.Parse(userData_Posion.keys[i]);
-				MonoSingleton<jUserData>.inst.setPosion(index, value);
+				jUserData.inst.setPosion(index, value);
 			}
 
 			for (int i = 0; i < userData_Fish.keys.Count; ++i)
 			{
 				int value = int.Parse(userData_Fish.GetField(userData_Fish.keys[i]).str);
 				int index = int.Parse(userData_Fish.keys[i]);
-				MonoSingleton<jUserData>.inst.setFishCount(value, index, false);
+				jUserData.inst.setFishCount(value, index, false);
 			}
 			jUserData_Fish.saveFish();
 
@@ -745,7 +745,7 @@ public class jDataBackupManager : MonoBehaviour
 			{
 				int value = int.Parse(userData_Material.GetField(userData_Material.keys[i]).str);
 				int index = int.Parse(userData_Material.keys[i]);
-				MonoSingleton<jUserData>.inst.setMaterialCount(value, index, false);
+				jUserData.inst.setMaterialCount(value, index, false);
 			}
 			jUserData_Material.saveMaterial();
 
@@ -756,7 +756,7 @@ public class jDataBackupManager : MonoBehaviour
 
 				if (value == 1)
 				{
-					MonoSingleton<jUserData>.inst.setPuzzleRewardState(index);
+					jUserData.inst.setPuzzleRewardState(index);
 				}
 			}
 
@@ -764,17 +764,17 @@ public class jDataBackupManager : MonoBehaviour
 			{
 				int value = int.Parse(userData_Achievement.GetField(userData_Achievement.keys[i]).str);
 				int index = int.Parse(userData_Achievement.keys[i]);
-				MonoSingleton<jAchievementManager>.inst.achievementState[index - 1] = value;
+				jAchievementManager.inst.achievementState[index - 1] = value;
 			}
 
 			for (int i = 0; i < userData_AchievementCount.keys.Count; ++i)
 			{
 				int value = int.Parse(userData_AchievementCount.GetField(userData_AchievementCount.keys[i]).str);
 				int index = int.Parse(userData_AchievementCount.keys[i]);
-				MonoSingleton<jAchievementManager>.inst.achievementCount[index - 1] = value;
+				jAchievementManager.inst.achievementCount[index - 1] = value;
 			}
-			MonoSingleton<jAchievementManager>.inst.saveAchievementState();
-			MonoSingleton<jAchievementManager>.inst.saveAchievementCount();
+			jAchievementManager.inst.saveAchievementState();
+			jAchievementManager.inst.saveAchievementCount();
 
 			if (userData_Seamonster.keys.Count > 0)
 			{
@@ -788,8 +788,8 @@ public class jDataBackupManager : MonoBehaviour
 
 					int value = int.Parse(userData_Seamonster.GetField(userData_Seamonster.keys[i]).str);
 
-					MonoSingleton<jUserData>.inst.addFishbowlMonster(key_, value);
-					MonoSingleton<jUserData>.inst.setShowFishBowl();
+					jUserData.inst.addFishbowlMonster(key_, value);
+					jUserData.inst.setShowFishBowl();
 				}
 			}
 
@@ -802,32 +802,32 @@ public class jDataBackupManager : MonoBehaviour
 				int index = int.Parse(userData_Reward_Coupon.keys[i]);
 				quiz_.Add(value);
 			}
-			MonoSingleton<jCouponQuizManager>.inst.setUsedCouponQuiz(quiz_);
+			jCouponQuizManager.inst.setUsedCouponQuiz(quiz_);
 
 			for (int i = 0; i < userData_MastersItem_Level.keys.Count; ++i)
 			{
 				int value = int.Parse(userData_MastersItem_Level.GetField(userData_MastersItem_Level.keys[i]).str);
 				int index = int.Parse(userData_MastersItem_Level.keys[i]);
-				MonoSingleton<jUserData>.inst.setMastersItemLevel(value, index);
+				jUserData.inst.setMastersItemLevel(value, index);
 			}
 
 			for (int i = 0; i < userData_MastersItem_Value.keys.Count; ++i)
 			{
 				int value = int.Parse(userData_MastersItem_Value.GetField(userData_MastersItem_Value.keys[i]).str);
 				int index = int.Parse(userData_MastersItem_Value.keys[i]);
-				MonoSingleton<jUserData>.inst.setMastersItemValue(value, index);
+				jUserData.inst.setMastersItemValue(value, index);
 			}
 
-			MonoSingleton<jStartManager>.inst.setButtonLoginState();
+			jStartManager.inst.setButtonLoginState();
 
 			Invoke("closeDataBackup", 1.0f);
 
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 		else
 		{
 			setLoginState(false);
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup(json.GetField("desc").str, 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 		}
 	}
 
@@ -845,7 +845,7 @@ public class jDataBackupManager : MonoBehaviour
 		if (www.error != null)
 		{
 			StartCoroutine(LogOutVerification());
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+			jSimplePopupManager.inst.showSimplePopup("인터넷에 연결할 수 없습니다.\n인터넷상태가 원활한 곳에서 다시 시도해주십시오.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 			yield break;
 		}
 

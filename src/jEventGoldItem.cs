@@ -18,7 +18,7 @@ public class jEventGoldItem : jEventPremiumItem {
 		// 200, and the fraction is cut off by the cast.
 		long bonus = (long)(berry * berryBonus / 100f);
 
-		if (MonoSingleton<jUIManager>.inst.isJapanese ()) {
+		if (jUIManager.inst.isJapanese ()) {
 			label_Berry.text = (berry + bonus).ToString ("N0") + "\n";
 		} else {
 			label_Berry.text = (berry + bonus).ToString ("N0");

@@ -10,7 +10,7 @@ public class jEventPremiumItem : MonoBehaviour {
 	public int productIndex;
 
 	public void clickedButton_Purchase() {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		FenrivikBilling.Instance.InappPurchaseProduct(FenrivikBilling.InAppProducts[productIndex]);
 	}
 }

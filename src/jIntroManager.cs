@@ -9,7 +9,7 @@ public class jIntroManager : MonoSingleton<jIntroManager>
 	// Use this for initialization
 	void Start () 
 	{
-		MonoSingleton<jAudioManager>.inst.playBgm( "Intro_Main" );
+		jAudioManager.inst.playBgm( "Intro_Main" );
 	}
 	
 	public void initIntro()
@@ -32,7 +32,7 @@ public class jIntroManager : MonoSingleton<jIntroManager>
 		
 		yield return new WaitForSeconds(2.0f);
 		
-		MonoSingleton<jAudioManager>.inst.stopAll();
+		jAudioManager.inst.stopAll();
 		
 		yield return new WaitForSeconds(0.2f);
 		

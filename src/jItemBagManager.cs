@@ -34,16 +34,16 @@ public class jItemBagManager : MonoBehaviour {
 
 	private void refreshCount() {
 		for (int i = 0; i < label_PosionCount.Length; i++) {
-			label_PosionCount[i].text = "x" + MonoSingleton<jUserData>.inst.getPosionCount(i + 1);
+			label_PosionCount[i].text = "x" + jUserData.inst.getPosionCount(i + 1);
 		}
 	}
 
 	// The use button of a potion; its number is the button's parameter.
 	public void clickedButton_Use(int index) {
-		if (MonoSingleton<jUserData>.inst.getPosionCount(index) <= 0) {
+		if (jUserData.inst.getPosionCount(index) <= 0) {
 			return;
 		}
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 
 		if (isUsingItem(index)) {
 			potions_Icon[index - 1].addPosionTime();
@@ -65,13 +65,13 @@ public class jItemBagManager : MonoBehaviour {
 	}
 
 	public void posionItemUsed(int index) {
-		MonoSingleton<jUserData>.inst.setPosion(index, MonoSingleton<jUserData>.inst.getPosionCount(index) - 1);
+		jUserData.inst.setPosion(index, jUserData.inst.getPosionCount(index) - 1);
 		refreshCount();
 
 		if (index == 3) {
-			MonoSingleton<jMainManager>.inst.fisherManManager.setGreenPosionEffect(true);
+			jMainManager.inst.fisherManManager.setGreenPosionEffect(true);
 		} else if (index == 4) {
-			MonoSingleton<jMainManager>.inst.refreshFisheryPercent();
+			jMainManager.inst.refreshFisheryPercent();
 		}
 	}
 
@@ -93,10 +93,10 @@ public class jItemBagManager : MonoBehaviour {
 	}
 
 	public void showErrorMessage() {
-		if (MonoSingleton<jUIManager>.inst.isJapanese()) {
-			MonoSingleton<jMainManager>.inst.dripPopupManager.showDripPopup("インターネットに接続できません。\nインターネットの状態が円滑なところでもう一度試してください。", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
+		if (jUIManager.inst.isJapanese()) {
+			jMainManager.inst.dripPopupManager.showDripPopup("インターネットに接続できません。\nインターネットの状態が円滑なところでもう一度試してください。", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
 		} else {
-			MonoSingleton<jMainManager>.inst.dripPopupManager.showDripPopup("Cannot connect to the internet.\nTry again when you have a good connection.", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
+			jMainManager.inst.dripPopupManager.showDripPopup("Cannot connect to the internet.\nTry again when you have a good connection.", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
 		}
 	}
 }

@@ -28,14 +28,14 @@ public class jLetterManager : MonoBehaviour
 		
 		if( realIndex == 0 )
 		{
-			if(MonoSingleton<jUIManager>.inst.isJapanese() ){
+			if(jUIManager.inst.isJapanese() ){
 				prologue_ = "プロローグ";
 			}
 			go.GetComponent<jLetterItem>().label_Title.text = prologue_;
 		}
 		else if( ((-1) * realIndex) == jUserData.Spot_Index_Max + 1 )
 		{
-			if(MonoSingleton<jUIManager>.inst.isJapanese() ){
+			if(jUIManager.inst.isJapanese() ){
 				epilogue_ = "最後の手紙";
 			}
 			go.GetComponent<jLetterItem>().label_Title.text = epilogue_;
@@ -44,7 +44,7 @@ public class jLetterManager : MonoBehaviour
 		{
 			int puzzleIndex = ((-1) * realIndex);
 
-			if(MonoSingleton<jUIManager>.inst.isJapanese() ){
+			if(jUIManager.inst.isJapanese() ){
 				go.GetComponent<jLetterItem>().label_Title.text = puzzleIndex + "番目の手紙";
 
 			}else{
@@ -69,7 +69,7 @@ public class jLetterManager : MonoBehaviour
 	public void showLetterBox()
 	{
 		wrapContent_List.onInitializeItem = onInitializeItem;
-		int puzzleIndex = MonoSingleton<jUserData>.inst.getPuzzle();
+		int puzzleIndex = jUserData.inst.getPuzzle();
 		
 		// With fewer unlocked letters than pooled items, wrapping is turned off and only items
 		// 0..puzzleIndex are shown and filled in directly.
@@ -100,13 +100,13 @@ public class jLetterManager : MonoBehaviour
 	
 	public void clickedButton_HideBox()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		hideLetterBox();
 	}
 	
 	public void clickedButton_Letter( jLetterItem button )
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		
 		if( button.index == 0 )
 		{
@@ -128,7 +128,7 @@ public class jLetterManager : MonoBehaviour
 			
 			if( puzzleIndex == jUserData.Spot_Index_Max + 1 ){
 				label_Title.text = epilogue_;
-			}else if(MonoSingleton<jUIManager>.inst.isJapanese() ){
+			}else if(jUIManager.inst.isJapanese() ){
 				label_Title.text = puzzleIndex + "番目の手紙";
 			}else{
 				if(puzzleIndex % 10 == 1 && puzzleIndex/10 != 1){

@@ -7,20 +7,20 @@ public class jLoginManager : MonoBehaviour {
     public void clickedButton_Native()
 	{
 		jUserDefine.isGuestLogin = true;
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		jParseManager.inst.login(jParseManager.LoginType.Type_GPG);
 	}
 	
 	public void clickedButton_Facebook()
 	{
 		jUserDefine.isGuestLogin = true;
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		jParseManager.inst.login(jParseManager.LoginType.Type_FaceBook);
 	}
 	
 	public void clickedButton_Close()
 	{
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		closeLogin();
 	}
 
@@ -35,7 +35,7 @@ public class jLoginManager : MonoBehaviour {
 	void callBack_Load(string param)
 	{
 		closeLogin();
-		MonoSingleton<jStartManager>.inst.object_LoginButton.SetActive(false);
+		jStartManager.inst.object_LoginButton.SetActive(false);
 		jParseManager.inst.loginFromGuest_Load();
 	}
 	
@@ -58,12 +58,12 @@ public class jLoginManager : MonoBehaviour {
 		// Waits one frame so the popup opens after the login callback that led here has returned.
 		yield return new WaitForEndOfFrame();
 		string ment_ = string.Empty; 
-		if(MonoSingleton<jUIManager>.inst.isJapanese() ){
+		if(jUIManager.inst.isJapanese() ){
 			ment_ = "すでにデータが存在します。上書き保存をしますか。\n（元のデータでプレイする場合は、\n読み込みボタンを押してください。）";
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, new jSimplePopupManager.POPUP_CALLBACK(callBack_Overwrite), string.Empty, new jSimplePopupManager.POPUP_CALLBACK(callBack_Load), string.Empty, "読み込み", "上書き保存");
+			jSimplePopupManager.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, new jSimplePopupManager.POPUP_CALLBACK(callBack_Overwrite), string.Empty, new jSimplePopupManager.POPUP_CALLBACK(callBack_Load), string.Empty, "読み込み", "上書き保存");
 		}else{
 			ment_ = "We found your previous game data.\nWould you like to overwrite it with new data?\n(If you want to continue your previous game, please touch the load button.)";
-			MonoSingleton<jSimplePopupManager>.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, new jSimplePopupManager.POPUP_CALLBACK(callBack_Overwrite), string.Empty, new jSimplePopupManager.POPUP_CALLBACK(callBack_Load), string.Empty, "Load", "Overwrite");
+			jSimplePopupManager.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, new jSimplePopupManager.POPUP_CALLBACK(callBack_Overwrite), string.Empty, new jSimplePopupManager.POPUP_CALLBACK(callBack_Load), string.Empty, "Load", "Overwrite");
 		}
 		
 	}
@@ -79,7 +79,7 @@ public class jLoginManager : MonoBehaviour {
 			StartCoroutine("showExistAlertPopup");
 		}else{
 			closeLogin();
-			MonoSingleton<jStartManager>.inst.object_LoginButton.SetActive(false);
+			jStartManager.inst.object_LoginButton.SetActive(false);
 			jParseManager.inst.loginFromGuest_Write();
 		}
 	}
@@ -95,12 +95,12 @@ public class jLoginManager : MonoBehaviour {
 			if (isSuccess) {
 				jParseManager.inst.loginFromGuest_Write();
 				closeLogin();
-				MonoSingleton<jStartManager>.inst.object_LoginButton.SetActive(false);
+				jStartManager.inst.object_LoginButton.SetActive(false);
 			} else {
-				if(MonoSingleton<jUIManager>.inst.isJapanese() ){
-					MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("上書き保存に失敗しました。", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+				if(jUIManager.inst.isJapanese() ){
+					jSimplePopupManager.inst.showSimplePopup("上書き保存に失敗しました。", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 				}else{
-					MonoSingleton<jSimplePopupManager>.inst.showSimplePopup("Failed to overwrite.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
+					jSimplePopupManager.inst.showSimplePopup("Failed to overwrite.", 2.0f, jSimplePopupManager.PopupType.PopupType_Normal, null, string.Empty, null, string.Empty, "Cancel", "OK");
 				}
 			}
 		}

@@ -30,7 +30,7 @@ public class jMidCheckManager : MonoBehaviour {
 
         
             // 3번째 이상에서는 보여주지 않는다.
-            if ((MonoSingleton<jUserData>.inst.getResetCount() + 1) > 2) {
+            if ((jUserData.inst.getResetCount() + 1) > 2) {
                 // getResetCount() + 1 is the run about to be shown. With a reset count of 0 or 1
                 // the total is 1 or 2 and the popup shows. From a count of 2 onward it never does.
                 return;
@@ -52,7 +52,7 @@ public class jMidCheckManager : MonoBehaviour {
             // remainSpecialFisherman ends up as the 1-based position of the first fisherman not
             // yet active, or stays 0 when all are active. Only the zero test is used afterwards.
             // For example, [true, false, ...] gives 2.
-            bool[] activeStatusList = MonoSingleton<jUserData>.inst.getSpecialFisherman_All();
+            bool[] activeStatusList = jUserData.inst.getSpecialFisherman_All();
             // Assumes the returned array has at least SpecialFisherMan_Count entries. A shorter
             // array would throw here.
             for (int i = 0; i < jUserData.SpecialFisherMan_Count; i++) {
@@ -70,9 +70,9 @@ public class jMidCheckManager : MonoBehaviour {
         // These three run only after a gate has passed. eventPlay() is paired with eventEnd() in
         // the close and button handlers, so every path that shows the popup must end in one of
         // them.
-        MonoSingleton<jMainManager>.inst.dripPopupManager.hideDripPopup();
-        MonoSingleton<jMainManager>.inst.eventPlay();
-        MonoSingleton<jMainManager>.inst.hideSideButtons();
+        jMainManager.inst.dripPopupManager.hideDripPopup();
+        jMainManager.inst.eventPlay();
+        jMainManager.inst.hideSideButtons();
 
 
 		switch (type) {
@@ -132,164 +132,164 @@ public class jMidCheckManager : MonoBehaviour {
     // Special Fisherman를 처음볼 때 나타나는 다이얼로그
     private void showDialogue1_6(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
 
 
-            MonoSingleton<jDialogueManager>.inst.showDialogue("航海士", "船長！あの人の釣りの実力、見ましたか？すごい実力者のようです。\n俺たちの船に乗船させてはどうでしょうか？", true);
+            jDialogueManager.inst.showDialogue("航海士", "船長！あの人の釣りの実力、見ましたか？すごい実力者のようです。\n俺たちの船に乗船させてはどうでしょうか？", true);
 
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Mate", "It seems he is the master, Mr. Captain.\nDo we get him on our boat? ", true);
+            jDialogueManager.inst.showDialogue("Mate", "It seems he is the master, Mr. Captain.\nDo we get him on our boat? ", true);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showButton_Next(showDialogue2_6);
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showButton_Next(showDialogue2_6);
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
     }
 
     private void showDialogue2_6(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
             
-            MonoSingleton<jDialogueManager>.inst.showDialogue("船長", "す..すごい..\nあれほどの釣りの実力者は、初めてだ。あの方を船にお乗せしろ！！", true);
+            jDialogueManager.inst.showDialogue("船長", "す..すごい..\nあれほどの釣りの実力者は、初めてだ。あの方を船にお乗せしろ！！", true);
             // The callback receives an object argument, which is why every step takes an unused
             // obj parameter.
-            MonoSingleton<jDialogueManager>.inst.showButton2("乗せる", Color.yellow, showMidcheckFisherman, 1, 0);
+            jDialogueManager.inst.showButton2("乗せる", Color.yellow, showMidcheckFisherman, 1, 0);
 
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Captain", "Wh…Whoa.. \nI’ve never seen anyone with fishing skills like that..\nWe must get him on our boat!", true);
-            MonoSingleton<jDialogueManager>.inst.showButton2("Pick him up", Color.yellow, showMidcheckFisherman, 1, 0);
+            jDialogueManager.inst.showDialogue("Captain", "Wh…Whoa.. \nI’ve never seen anyone with fishing skills like that..\nWe must get him on our boat!", true);
+            jDialogueManager.inst.showButton2("Pick him up", Color.yellow, showMidcheckFisherman, 1, 0);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
+        jDialogueManager.inst.showNameBox();
         
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
     }
 
     // Special Fisher를 두번째 보았을 때 나타나는 다이얼로그
     private void showDialogue1_8(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("船長", "な、なんだ。あれは！？", true);
+        if (jUIManager.inst.isJapanese()) {
+            jDialogueManager.inst.showDialogue("船長", "な、なんだ。あれは！？", true);
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Captain", "Those skills are supernatural!", true);
+            jDialogueManager.inst.showDialogue("Captain", "Those skills are supernatural!", true);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showButton_Next(showDialogue2_8);
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showButton_Next(showDialogue2_8);
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
     }
 
     private void showDialogue2_8(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("航海士", "どう見ても人とは思えません。", true);
+        if (jUIManager.inst.isJapanese()) {
+            jDialogueManager.inst.showDialogue("航海士", "どう見ても人とは思えません。", true);
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Mate", "I can hardly believe my eyes.", true);
+            jDialogueManager.inst.showDialogue("Mate", "I can hardly believe my eyes.", true);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showButton_Next(showDialogue3_8);
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showButton_Next(showDialogue3_8);
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
     }
 
     private void showDialogue3_8(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
             
-            MonoSingleton<jDialogueManager>.inst.showDialogue("船長", "まさか..あの人があの..大漁師？？", true);
-            MonoSingleton<jDialogueManager>.inst.showButton2("乗せる", Color.yellow, showMidcheckFisherman, 1, 0);
+            jDialogueManager.inst.showDialogue("船長", "まさか..あの人があの..大漁師？？", true);
+            jDialogueManager.inst.showButton2("乗せる", Color.yellow, showMidcheckFisherman, 1, 0);
 
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Captain", "No way.. He’s a Great Fisher??", true);
-            MonoSingleton<jDialogueManager>.inst.showButton2("Pick him up", Color.yellow, showMidcheckFisherman, 1, 0);
+            jDialogueManager.inst.showDialogue("Captain", "No way.. He’s a Great Fisher??", true);
+            jDialogueManager.inst.showButton2("Pick him up", Color.yellow, showMidcheckFisherman, 1, 0);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
     }
 
     //Special Fisherman을 세번재 보았을 때 나타나는 다이얼로그
     private void showDialogue1_10(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
             
-            MonoSingleton<jDialogueManager>.inst.showDialogue("航海士", "き、き、来ました。", true);
+            jDialogueManager.inst.showDialogue("航海士", "き、き、来ました。", true);
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Mate", "He.. he.. he.. he’s here.", true);
+            jDialogueManager.inst.showDialogue("Mate", "He.. he.. he.. he’s here.", true);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showButton_Next(showDialogue2_10);
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showButton_Next(showDialogue2_10);
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
     }
 
     private void showDialogue2_10(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
             
-            MonoSingleton<jDialogueManager>.inst.showDialogue("船長", "な、なんだ？？まさか、海の怪物か？？", true);
+            jDialogueManager.inst.showDialogue("船長", "な、なんだ？？まさか、海の怪物か？？", true);
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Captain", "What?? What?? Could it be a Sea Monster??", true);
+            jDialogueManager.inst.showDialogue("Captain", "What?? What?? Could it be a Sea Monster??", true);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showButton_Next(showDialogue3_10);
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showButton_Next(showDialogue3_10);
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
     }
 
     private void showDialogue3_10(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
             
-            MonoSingleton<jDialogueManager>.inst.showDialogue("航海士", "違います。伝説の、あの方。大漁師が来られました！", true);
+            jDialogueManager.inst.showDialogue("航海士", "違います。伝説の、あの方。大漁師が来られました！", true);
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Mate", "No.. It’s he who has been spoken of for generations..\nthe Great Fisher has come!", true);
+            jDialogueManager.inst.showDialogue("Mate", "No.. It’s he who has been spoken of for generations..\nthe Great Fisher has come!", true);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showButton_Next(showDialogue4_10);
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showButton_Next(showDialogue4_10);
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic", 0.0f, 0.0f);
     }
 
     private void showDialogue4_10(object obj) {
 
-        MonoSingleton<jMainManager>.inst.showShadowBox();
+        jMainManager.inst.showShadowBox();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese()) {
+        if (jUIManager.inst.isJapanese()) {
             
-            MonoSingleton<jDialogueManager>.inst.showDialogue("船長", "何をしているんだ。はやく大漁師をこちらの船にお乗せしろ！！", true);
-            MonoSingleton<jDialogueManager>.inst.showButton2("乗せる", Color.yellow, showMidcheckFisherman, 1, 0);
+            jDialogueManager.inst.showDialogue("船長", "何をしているんだ。はやく大漁師をこちらの船にお乗せしろ！！", true);
+            jDialogueManager.inst.showButton2("乗せる", Color.yellow, showMidcheckFisherman, 1, 0);
         } else {
-            MonoSingleton<jDialogueManager>.inst.showDialogue("Captain", "Hey!! What are you doing?\nHurry up and get that Great Fisher on our boat!!", true);
-            MonoSingleton<jDialogueManager>.inst.showButton2("Pick him up", Color.yellow, showMidcheckFisherman, 1, 0);
+            jDialogueManager.inst.showDialogue("Captain", "Hey!! What are you doing?\nHurry up and get that Great Fisher on our boat!!", true);
+            jDialogueManager.inst.showButton2("Pick him up", Color.yellow, showMidcheckFisherman, 1, 0);
         }
 
-        MonoSingleton<jDialogueManager>.inst.showNameBox();
-        MonoSingleton<jDialogueManager>.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
+        jDialogueManager.inst.showNameBox();
+        jDialogueManager.inst.showMainCharacter_Supporter("Character_Basic_Captain", 0.0f, 0.0f, "Character_TalkBasic_Default");
     }
 
 
     // 특수 낚시꾼 다이얼로그에서 부르기 때문에, 여기서 실제 미드체크를 나타낸다.
     private void showMidcheckFisherman(object obj) {
 
-        MonoSingleton<jMainManager>.inst.hideShadowBox();
-        MonoSingleton<jDialogueManager>.inst.hideDialogue();
+        jMainManager.inst.hideShadowBox();
+        jDialogueManager.inst.hideDialogue();
         object_MidCheck.SetActive(true);
 
     }
@@ -299,7 +299,7 @@ public class jMidCheckManager : MonoBehaviour {
     /// </summary>
     public void hideMidCheck() {
         object_MidCheck.SetActive(false);
-        MonoSingleton<jMainManager>.inst.showSideButtons();
+        jMainManager.inst.showSideButtons();
         
     }
 
@@ -309,26 +309,26 @@ public class jMidCheckManager : MonoBehaviour {
 
         hideMidCheck();
         
-        MonoSingleton<jMainManager>.inst.eventEnd();
+        jMainManager.inst.eventEnd();
     }
 
     public void clickedButton_FreeCharge() {
 
         hideMidCheck();
-        MonoSingleton<jMainManager>.inst.eventEnd();
+        jMainManager.inst.eventEnd();
     }
 
     public void clickedButton_GhostShop() {
         hideMidCheck();
         // eventEnd() is not called here, unlike the other buttons. The event stays open while the
         // ghost shop is shown.
-        MonoSingleton<jMainManager>.inst.ghostShopManager.showGhostShop();
+        jMainManager.inst.ghostShopManager.showGhostShop();
     }
 
     public void clickedButton_Fisherman() {
         hideMidCheck();
         // The event is shown before eventEnd().
-        MonoSingleton<jEventManager>.inst.showEvent(2);
-        MonoSingleton<jMainManager>.inst.eventEnd();
+        jEventManager.inst.showEvent(2);
+        jMainManager.inst.eventEnd();
     }
 }

@@ -73,15 +73,15 @@ public class jParseManager : MonoBehaviour {
     private void dataLoadNotFound(string type, ParseObject obj) {
         switch (type) {
             case "UserData": 
-                MonoSingleton<jStartManager>.inst.setStartButton(false);
-                MonoSingleton<jStartManager>.inst.showButtons();
+                jStartManager.inst.setStartButton(false);
+                jStartManager.inst.showButtons();
                 
                 break;
         }
     }
 
     private void dataLoadFail(string type, ParseObject obj) {
-        MonoSingleton<jStartManager>.inst.showLoginButtons();
+        jStartManager.inst.showLoginButtons();
     }
 
     /// <summary>
@@ -97,16 +97,16 @@ public class jParseManager : MonoBehaviour {
                 string name = obj.Get<string>("UserData_Name");
                 if (name != null && name.Length > 0) {
                     jUserData.inst.setName(name);
-                    MonoSingleton<jStartManager>.inst.setStartButton(true);
-                    MonoSingleton<jStartManager>.inst.showButtons();
+                    jStartManager.inst.setStartButton(true);
+                    jStartManager.inst.showButtons();
 
 					if (loginType == LoginType.Type_Guest) {
-						MonoSingleton<jStartManager>.inst.object_LoginButton.SetActive (true);
+						jStartManager.inst.object_LoginButton.SetActive (true);
 					}
 
                 } else {
-                    MonoSingleton<jStartManager>.inst.setStartButton(false);
-                    MonoSingleton<jStartManager>.inst.showButtons();
+                    jStartManager.inst.setStartButton(false);
+                    jStartManager.inst.showButtons();
                     isSaveIng_UserData = false;
                     break;
                 }
@@ -237,7 +237,7 @@ public class jParseManager : MonoBehaviour {
                         string from = System.Convert.ToString(userCouponQuiz[i]);
                         froms.Add(from);
                     }
-                    MonoSingleton<jCouponQuizManager>.inst.setUsedCouponQuiz(froms);
+                    jCouponQuizManager.inst.setUsedCouponQuiz(froms);
                 }
 
                 //리셋 카운트
@@ -502,7 +502,7 @@ public class jParseManager : MonoBehaviour {
         BecomeParseServer.Instance.LoadData<FishData>(new FishData(), "UserID", userId);
         BecomeParseServer.Instance.LoadData<MaterialData>(new MaterialData(), "UserID", userId);
 
-        MonoSingleton<jStartManager>.inst.hideLoginButtons();
+        jStartManager.inst.hideLoginButtons();
     }
 
     private void loginSuccessAndSaveData() {

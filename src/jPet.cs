@@ -100,7 +100,7 @@ public class jPet : MonoBehaviour {
 
 			showErrorMessage();
 
-            MonoSingleton<jMainManager>.inst.petManager.restartTimer();
+            jMainManager.inst.petManager.restartTimer();
 			return;
 		}
 
@@ -156,7 +156,7 @@ public class jPet : MonoBehaviour {
 		string fake = "(" + minute1.ToString ("00") + ":" + second1.ToString ("00") + ")";
 
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             if (petIndex == 1)
             {
@@ -204,7 +204,7 @@ public class jPet : MonoBehaviour {
 
 	private void setInfoData() {
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             if (petIndex == 1)
             {
@@ -223,15 +223,15 @@ public class jPet : MonoBehaviour {
             }
             else if (petIndex == 4)
             {
-                var fishData = MonoSingleton<jFishAndMaterialData>.inst.getFishData();
+                var fishData = jFishAndMaterialData.inst.getFishData();
                 // Gold reward formula: the fish at index min(bait level + 3, Fish_Index_Max),
                 // 1-based, times 300 times the boat level. For example, price 10 and boat level 2
                 // give 10 * 600 = 6000. The same formula is repeated in showRewardButton and
                 // saveCallBack and must stay in step with them.
-                int fishIndex = Mathf.Min(MonoSingleton<jUserData>.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
+                int fishIndex = Mathf.Min(jUserData.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
 
                 long price = fishData[fishIndex - 1].price;
-                long myGold = price * (300 * MonoSingleton<jUserData>.inst.getFishBoatLevel());
+                long myGold = price * (300 * jUserData.inst.getFishBoatLevel());
 
                 label_Info_Desc1.text = Data_Pet[currentPetLevel - 1].effect + "分に" + myGold.ToString("N0") + "ゴールド獲得";
                 label_Info_Desc2.text = string.Empty;
@@ -256,11 +256,11 @@ public class jPet : MonoBehaviour {
             }
             else if (petIndex == 4)
             {
-                var fishData = MonoSingleton<jFishAndMaterialData>.inst.getFishData();
-                int fishIndex = Mathf.Min(MonoSingleton<jUserData>.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
+                var fishData = jFishAndMaterialData.inst.getFishData();
+                int fishIndex = Mathf.Min(jUserData.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
 
                 long price = fishData[fishIndex - 1].price;
-                long myGold = price * (300 * MonoSingleton<jUserData>.inst.getFishBoatLevel());
+                long myGold = price * (300 * jUserData.inst.getFishBoatLevel());
 
                 label_Info_Desc1.text = myGold.ToString("N0") + " gold in " + Data_Pet[currentPetLevel - 1].effect + " minutes";
                 label_Info_Desc2.text = string.Empty;
@@ -313,7 +313,7 @@ public class jPet : MonoBehaviour {
 			this.CancelInvoke ("clickedButton_Pet");
 		}
 
-		MonoSingleton<jAudioManager>.inst.playSfx("bubble");
+		jAudioManager.inst.playSfx("bubble");
 
 		this.gameObject.GetComponent<Animation>().Play("PetReward");
 		if (rewardPart != null) {
@@ -332,7 +332,7 @@ public class jPet : MonoBehaviour {
 
 		isActiveReward = true;
 
-		MonoSingleton<jAudioManager>.inst.playSfx("catch");
+		jAudioManager.inst.playSfx("catch");
 
 		this.gameObject.GetComponent<Animation>().Play("PetBubble");
 
@@ -341,9 +341,9 @@ public class jPet : MonoBehaviour {
 		} else if (petIndex == 3) {
 			label_Reward.text = "+" + Data_Pet[currentPetLevel - 1].effect;
 		} else if (petIndex == 4) {
-            int fishIndex = Mathf.Min(MonoSingleton<jUserData>.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
-            long price = MonoSingleton<jFishAndMaterialData>.inst.getFishData()[fishIndex - 1].price;
-            long myGold = price * (300 * MonoSingleton<jUserData>.inst.getFishBoatLevel());
+            int fishIndex = Mathf.Min(jUserData.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
+            long price = jFishAndMaterialData.inst.getFishData()[fishIndex - 1].price;
+            long myGold = price * (300 * jUserData.inst.getFishBoatLevel());
 
 			label_Reward.text = "+" + myGold.ToString("N0");
 		}
@@ -407,26 +407,26 @@ public class jPet : MonoBehaviour {
 
             if (petIndex == 1)
             {
-                MonoSingleton<jUserData>.inst.addMaterialCount(1, Data_Pet[currentPetLevel - 1].effect, true);
+                jUserData.inst.addMaterialCount(1, Data_Pet[currentPetLevel - 1].effect, true);
             }
             else if (petIndex == 2)
             {
                // Pet 2 always grants one fish at index Fish_Index_Max - 2, regardless of level.
-               MonoSingleton<jUserData>.inst.addFishCount(jUserData.Fish_Index_Max - 2, 1);
+               jUserData.inst.addFishCount(jUserData.Fish_Index_Max - 2, 1);
             }
             else if (petIndex == 3)
             {
-                MonoSingleton<jUserData>.inst.addBlackPearl(Data_Pet[currentPetLevel - 1].effect);
+                jUserData.inst.addBlackPearl(Data_Pet[currentPetLevel - 1].effect);
             }
             else if (petIndex == 4)
             {
-                var fishData = MonoSingleton<jFishAndMaterialData>.inst.getFishData();
-                int fishIndex = Mathf.Min(MonoSingleton<jUserData>.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
+                var fishData = jFishAndMaterialData.inst.getFishData();
+                int fishIndex = Mathf.Min(jUserData.inst.getBaitLevel() + 3, jUserData.Fish_Index_Max);
 
                 long price = fishData[fishIndex - 1].price;
-                long myGold = price * (300 * MonoSingleton<jUserData>.inst.getFishBoatLevel());
+                long myGold = price * (300 * jUserData.inst.getFishBoatLevel());
 
-                MonoSingleton<jUserData>.inst.addGold(myGold, true);
+                jUserData.inst.addGold(myGold, true);
             }
 			
 			DateTime serverTimeDate = DateTime.ParseExact(dateStr, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
@@ -602,15 +602,15 @@ public class jPet : MonoBehaviour {
 
 		jUserDefine.isNetworkDisconnected = true;
 
-        MonoSingleton<jMainManager>.inst.petManager.setPetTimeZero();
+        jMainManager.inst.petManager.setPetTimeZero();
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
-            MonoSingleton<jMainManager>.inst.dripPopupManager.showDripPopup("インターネットに接続できません。\nインターネットの状態が円滑なところでもう一度試してください。", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
+            jMainManager.inst.dripPopupManager.showDripPopup("インターネットに接続できません。\nインターネットの状態が円滑なところでもう一度試してください。", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
         }
         else
         {
-            MonoSingleton<jMainManager>.inst.dripPopupManager.showDripPopup("Cannot connect to the internet.\nTry again when you have a good connection.", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
+            jMainManager.inst.dripPopupManager.showDripPopup("Cannot connect to the internet.\nTry again when you have a good connection.", jDripPopupManager.FaceType.FaceType_Angry, jDripPopupManager.DurationType.DurationType_Short);
         }
 	}
 

@@ -43,9 +43,9 @@ public class jPetManager : MonoBehaviour {
     {
         ES2.Save<int>(level, PetData_Level + index);
 
-        if (MonoSingleton<jUIManager>.inst.cur_scene == jUIManager.SCENELIST.scMain)
+        if (jUIManager.inst.cur_scene == jUIManager.SCENELIST.scMain)
         {
-            MonoSingleton<jMainManager>.inst.refreshPremiumBox();
+            jMainManager.inst.refreshPremiumBox();
         }
 
         jParseManager.inst.setUserData();

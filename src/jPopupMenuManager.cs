@@ -35,17 +35,17 @@ public class jPopupMenuManager : MonoBehaviour
     public void clickedButton_ClosePopupMenu()
     {
         // 튜토리얼 체크
-        if (MonoSingleton<jTutorialManager>.inst.isTutorial)
+        if (jTutorialManager.inst.isTutorial)
         {
             // 생선 종류 많아짐
-            if (MonoSingleton<jTutorialManager>.inst.stepIndex == 8)
+            if (jTutorialManager.inst.stepIndex == 8)
             {
-                MonoSingleton<jTutorialManager>.inst.step8_clear();
+                jTutorialManager.inst.step8_clear();
             }
             // 바다탭
-            else if (MonoSingleton<jTutorialManager>.inst.stepIndex == 13)
+            else if (jTutorialManager.inst.stepIndex == 13)
             {
-                MonoSingleton<jTutorialManager>.inst.step13_clear();
+                jTutorialManager.inst.step13_clear();
             }
             // 튜토리얼 중에 conversation 나온 상황이면 터치 안되게
             else
@@ -56,7 +56,7 @@ public class jPopupMenuManager : MonoBehaviour
             }
         }
 
-        MonoSingleton<jAudioManager>.inst.playSfx("button");
+        jAudioManager.inst.playSfx("button");
         // 일단 다 꺼놓자.
         // 바다지도
         object_PopupMenu.SetActive(false);
@@ -86,7 +86,7 @@ public class jPopupMenuManager : MonoBehaviour
     // 바다지도
     public void showMap()
     {
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             setTitle("航海地図");
         }
@@ -116,7 +116,7 @@ public class jPopupMenuManager : MonoBehaviour
         {
             fishMapManager.refreshMap();
 
-            float tmpDist = MonoSingleton<jUserData>.inst.getDistance();
+            float tmpDist = jUserData.inst.getDistance();
 
             label_Distance.text = tmpDist.ToString("N1") + "km";
         }
@@ -125,7 +125,7 @@ public class jPopupMenuManager : MonoBehaviour
     // 생선관리 창 오픈
     public void showFishery()
     {
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             // The fishery title is shifted left to -252 instead of being centred.
             setTitle("生け簀管理", -252f);
@@ -169,7 +169,7 @@ public class jPopupMenuManager : MonoBehaviour
     // 어선관리
     public void showFishBoat()
     {
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             setTitle("漁船管理");
         }
@@ -198,7 +198,7 @@ public class jPopupMenuManager : MonoBehaviour
     // 낚시기관리
     public void showFishing()
     {
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             setTitle("釣り機管理");
         }
@@ -220,7 +220,7 @@ public class jPopupMenuManager : MonoBehaviour
     // 재료컨버터
     public void showMatTransformer()
     {
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             setTitle("材料コンバータ");
         }

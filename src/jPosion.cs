@@ -28,14 +28,14 @@ public class jPosion : MonoBehaviour
     {
         // Extends an active potion. Time is added onto the existing end time, not onto the current
         // server time.
-        MonoSingleton<jMainManager>.inst.itemBagManager.StartCoroutine(MonoSingleton<jMainManager>.inst.itemBagManager.posionVerification(addTimeCallBack));
+        jMainManager.inst.itemBagManager.StartCoroutine(jMainManager.inst.itemBagManager.posionVerification(addTimeCallBack));
     }
 
     // 포션 사용
     public void setPosionTime()
     {
         // Starts a potion fresh. The end time becomes server time plus addTime minutes.
-        MonoSingleton<jMainManager>.inst.itemBagManager.StartCoroutine(MonoSingleton<jMainManager>.inst.itemBagManager.posionVerification(setTimeCallBack));
+        jMainManager.inst.itemBagManager.StartCoroutine(jMainManager.inst.itemBagManager.posionVerification(setTimeCallBack));
     }
 
     // 포션 시간 추가
@@ -62,7 +62,7 @@ public class jPosion : MonoBehaviour
             // The server time must match "yyyy-MM-dd HH:mm:ss" exactly, or ParseExact throws.
             DateTime checkTime = DateTime.ParseExact(serverTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
-            DateTime endTime = MonoSingleton<jMainManager>.inst.itemBagManager.getEndTime(posionIndex);
+            DateTime endTime = jMainManager.inst.itemBagManager.getEndTime(posionIndex);
 
             // 시간 더하기
             DateTime tmpTime = endTime.AddMinutes(addTime);
@@ -81,7 +81,7 @@ public class jPosion : MonoBehaviour
             int sec = (int)(tmpTime - checkTime).TotalSeconds;
 
             Invoke("hidePosionImage", sec);
-            MonoSingleton<jMainManager>.inst.itemBagManager.posionItemUsed(posionIndex);
+            jMainManager.inst.itemBagManager.posionItemUsed(posionIndex);
         }
         else
         {
@@ -121,7 +121,7 @@ public class jPosion : MonoBehaviour
             // Here the delay equals the full duration because the start is the server time itself.
             // For example, addTime 30 gives 1800 s.
             Invoke("hidePosionImage", addTime * 60);
-            MonoSingleton<jMainManager>.inst.itemBagManager.posionItemUsed(posionIndex);
+            jMainManager.inst.itemBagManager.posionItemUsed(posionIndex);
         }
         else
         {
@@ -137,26 +137,26 @@ public class jPosion : MonoBehaviour
         // must be reset when the potion ends.
         if (posionIndex == 3)
         {
-            MonoSingleton<jMainManager>.inst.fisherManManager.setGreenPosionEffect(false);
+            jMainManager.inst.fisherManManager.setGreenPosionEffect(false);
         }
         else if (posionIndex == 4)
         {
             // +3%
-            MonoSingleton<jMainManager>.inst.refreshFisheryPercent();
+            jMainManager.inst.refreshFisheryPercent();
         }
     }
 
     public void checkPosion()
     {
         // If the potion is not in use, the slot is hidden without asking the server.
-        if (!MonoSingleton<jMainManager>.inst.itemBagManager.getUsingItem(posionIndex))
+        if (!jMainManager.inst.itemBagManager.getUsingItem(posionIndex))
         {
             hidePosionImage();
             return;
         }
 
         Debug.LogError("checkPosion : " + posionIndex);
-        MonoSingleton<jMainManager>.inst.itemBagManager.StartCoroutine(MonoSingleton<jMainManager>.inst.itemBagManager.posionVerification(checkCallBack));
+        jMainManager.inst.itemBagManager.StartCoroutine(jMainManager.inst.itemBagManager.posionVerification(checkCallBack));
     }
 
     void checkCallBack(string packet)
@@ -188,7 +188,7 @@ public class jPosion : MonoBehaviour
 
             DateTime loadDate = DateTime.ParseExact(serverTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
-            DateTime endTime = MonoSingleton<jMainManager>.inst.itemBagManager.getEndTime(posionIndex);
+            DateTime endTime = jMainManager.inst.itemBagManager.getEndTime(posionIndex);
             Debug.Log("포션 : " + posionIndex + ", 불러온 시간 : " + loadDate.ToString());
             int sec = (int)(endTime - loadDate).TotalSeconds;
 
@@ -202,11 +202,11 @@ public class jPosion : MonoBehaviour
 
                 if (posionIndex == 3)
                 {
-                    MonoSingleton<jMainManager>.inst.fisherManManager.setGreenPosionEffect(true);
+                    jMainManager.inst.fisherManManager.setGreenPosionEffect(true);
                 }
                 else if (posionIndex == 4)
                 {
-                    MonoSingleton<jMainManager>.inst.refreshFisheryPercent();
+                    jMainManager.inst.refreshFisheryPercent();
                 }
             }
             else
@@ -238,12 +238,12 @@ public class jPosion : MonoBehaviour
             // 3 becomes "03" or "13"). refreshItemIcon runs after the rename.
             this.gameObject.name = "Object_Posion_" + (posionIndex + 10).ToString("00");
         }
-        MonoSingleton<jMainManager>.inst.itemBagManager.refreshItemIcon();
+        jMainManager.inst.itemBagManager.refreshItemIcon();
     }
 
     void showErrorMessage()
     {
-        MonoSingleton<jMainManager>.inst.itemBagManager.showErrorMessage();
+        jMainManager.inst.itemBagManager.showErrorMessage();
     }
 
     void OnApplicationPause(bool pause)

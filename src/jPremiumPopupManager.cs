@@ -28,7 +28,7 @@ public class jPremiumPopupManager : MonoBehaviour {
         jUserDefine.isUsableSPM = false;
 
         int nextSPMIndex = 0;
-        bool[] spmArray = MonoSingleton<jUserData>.inst.getSpecialFisherman_All();
+        bool[] spmArray = jUserData.inst.getSpecialFisherman_All();
         for (int i = 0; i < jUserData.SpecialFisherMan_Count; i++)
         {
             // 이미 구매한 프리미엄이 있으면
@@ -45,7 +45,7 @@ public class jPremiumPopupManager : MonoBehaviour {
         if (nextSPMIndex == 0)
         {
             // 이벤트 안 보이게
-            MonoSingleton<jEventManager>.inst.hideEvent();
+            jEventManager.inst.hideEvent();
 
             object_PremiumPopup.SetActive(true);
             object_PremiumItem1.SetActive(true);
@@ -56,7 +56,7 @@ public class jPremiumPopupManager : MonoBehaviour {
     // 닫기 버튼
     public void clickedButton_Close()
     {
-        MonoSingleton<jAudioManager>.inst.playSfx("button");
+        jAudioManager.inst.playSfx("button");
         object_PremiumPopup.SetActive(false);
 
         object_PremiumItem1.SetActive(false);
@@ -66,7 +66,7 @@ public class jPremiumPopupManager : MonoBehaviour {
     // 프리미엄스페셜 구매
     public void clickedButton_PurchaseItem1()
     {
-        MonoSingleton<jAudioManager>.inst.playSfx("button");
+        jAudioManager.inst.playSfx("button");
         // The popup closes one second after the tap, not right away.
         Invoke("clickedButton_Close", 1f);
 
@@ -79,7 +79,7 @@ public class jPremiumPopupManager : MonoBehaviour {
         // 스페셜 인덱스는 버튼 이름 끝자리
         int spmIndex = int.Parse(button.name.Substring(button.name.Length - 1, 1));
 
-        MonoSingleton<jAudioManager>.inst.playSfx("button");
+        jAudioManager.inst.playSfx("button");
         Invoke("clickedButton_Close", 1f);
 
         // Product ids are offset by 13. For example, spmIndex 2 uses InAppProducts[15].

@@ -37,7 +37,7 @@ public class jPuzzleManager : MonoBehaviour {
         // 각 지역의 퍼즐 탭 퍼센트 표시
         for (int i = 0; i < object_puzzleButton.Length; i++)
         {
-            int tmpPieceCount = MonoSingleton<jUserData>.inst.getPuzzleCount(i + 1);
+            int tmpPieceCount = jUserData.inst.getPuzzleCount(i + 1);
             // The piece count becomes a percent, e.g. 7 pieces show 70%.
             object_puzzleButton[i].setPercent(tmpPieceCount * 10);
         }
@@ -51,7 +51,7 @@ public class jPuzzleManager : MonoBehaviour {
     {
         object_Puzzle.SetActive(false);
 
-        MonoSingleton<jAudioManager>.inst.playSfx("button");
+        jAudioManager.inst.playSfx("button");
     }
 
     // 퍼센트 갱신
@@ -80,7 +80,7 @@ public class jPuzzleManager : MonoBehaviour {
         }
 
         // 퍼즐 개수만큼만 효과를 주자.
-        int tmpPuzzleCount = MonoSingleton<jUserData>.inst.getPuzzleCount(selectedTabIndex);
+        int tmpPuzzleCount = jUserData.inst.getPuzzleCount(selectedTabIndex);
         for (int i = 0; i < tmpPuzzleCount; i++)
         {
             // 퍼즐 상태 갱신
@@ -89,7 +89,7 @@ public class jPuzzleManager : MonoBehaviour {
         }
 
         // 보상 버튼 등등도 상태 변경
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
             label_RewardState.text = "パズル" + (tmpPuzzleCount * 10) + "％完了";
         }
@@ -119,7 +119,7 @@ public class jPuzzleManager : MonoBehaviour {
             object_Blind.SetActive(false);
 
             // 보상 받기를 눌렀냐 안 눌렀나 상태를 체크해야한다.
-            if (MonoSingleton<jUserData>.inst.getPuzzleRewardState(selectedTabIndex))
+            if (jUserData.inst.getPuzzleRewardState(selectedTabIndex))
             {
                 object_Complete.SetActive(true);
 
@@ -146,7 +146,7 @@ public class jPuzzleManager : MonoBehaviour {
     // 탭 선택
     public void clickedButton_Tab(GameObject button)
     {
-        MonoSingleton<jAudioManager>.inst.playSfx("button");
+        jAudioManager.inst.playSfx("button");
 
         // Tabs are identified by the last digit of the button name, so only tabs 1–9 can be
         // reached.
@@ -160,17 +160,17 @@ public class jPuzzleManager : MonoBehaviour {
     {
         // The reward amount is read by tabIndex - 1, since the jewel table is 0-based.
         int tmpReward = jUserData.Puzzle_Reward_Jewel[selectedTabIndex - 1];
-        MonoSingleton<jUserData>.inst.addJewel(tmpReward, true);
+        jUserData.inst.addJewel(tmpReward, true);
 
-        MonoSingleton<jUserData>.inst.setPuzzleRewardState(selectedTabIndex);
+        jUserData.inst.setPuzzleRewardState(selectedTabIndex);
 
-        if (MonoSingleton<jUIManager>.inst.isJapanese())
+        if (jUIManager.inst.isJapanese())
         {
-            MonoSingleton<jMainManager>.inst.dripPopupManager.showDripPopup("謝礼として宝石" + tmpReward + "個をゲットしました。", jDripPopupManager.FaceType.FaceType_Pleasure);
+            jMainManager.inst.dripPopupManager.showDripPopup("謝礼として宝石" + tmpReward + "個をゲットしました。", jDripPopupManager.FaceType.FaceType_Pleasure);
         }
         else
         {
-            MonoSingleton<jMainManager>.inst.dripPopupManager.showDripPopup("You received " + tmpReward + " jewels as payment.", jDripPopupManager.FaceType.FaceType_Pleasure);
+            jMainManager.inst.dripPopupManager.showDripPopup("You received " + tmpReward + " jewels as payment.", jDripPopupManager.FaceType.FaceType_Pleasure);
         }
 
         object_Blind.SetActive(false);

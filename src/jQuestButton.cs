@@ -13,7 +13,7 @@ public class jQuestButton : MonoBehaviour {
         // stay silent.
         if (!object_QuestionMark.activeSelf)
         {
-            MonoSingleton<jAudioManager>.inst.playSfx("alert");
+            jAudioManager.inst.playSfx("alert");
         }
 
         object_QuestionMark.SetActive(true);
@@ -24,7 +24,7 @@ public class jQuestButton : MonoBehaviour {
     {
         if (!object_ExclamationMark.activeSelf)
         {
-            MonoSingleton<jAudioManager>.inst.playSfx("alert");
+            jAudioManager.inst.playSfx("alert");
         }
 
         object_QuestionMark.SetActive(false);

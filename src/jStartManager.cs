@@ -57,7 +57,7 @@ public class jStartManager : MonoSingleton<jStartManager> {
 	}
 
 	void login(jParseManager.LoginType type) {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		jParseManager.inst.login(type);
 	}
 
@@ -70,34 +70,34 @@ public class jStartManager : MonoSingleton<jStartManager> {
 		if (input_Name.value.Length == 0) {
 			return;
 		}
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		jUserData.inst.setName(input_Name.value);
 		jParseManager.inst.setUserData();
 		setStartButton(true);
 	}
 
 	public void clickedButton_Start() {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		jFadeIOManager.inst.showFadeInOutWithScene(jUIManager.SCENELIST.scMain);
 	}
 
 	public void clickedButton_Backup() {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		dataBackupManager.showDataBackup();
 	}
 
 	public void clickedButton_Restore() {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		dataBackupManager.showDataRestore();
 	}
 
 	public void clickedButton_Link() {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		addPopup("StartScene/Object_Login");
 	}
 
 	public void clickedButton_Letters() {
-		MonoSingleton<jAudioManager>.inst.playSfx("button");
+		jAudioManager.inst.playSfx("button");
 		addPopup("StartScene/Object_LetterBox").GetComponent<jLetterManager>().showLetterBox();
 	}
 

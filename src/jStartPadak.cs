@@ -7,7 +7,7 @@ public class jStartPadak : MonoBehaviour
 	/// </summary>
 	void OnEnable () 
 	{
-		if(MonoSingleton<jUIManager>.inst.isJapanese()){
+		if(jUIManager.inst.isJapanese()){
 			transform.localPosition = new Vector3(-64, 41);
 		}else{
 			transform.localPosition = new Vector3(-122, 32);

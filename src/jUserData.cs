@@ -66,7 +66,7 @@ public class jUserData : MonoSingleton<jUserData> {
 
 	// The main screen's labels and gauges are there only while scMain is up.
 	private static bool isMainScene() {
-		return MonoSingleton<jUIManager>.inst.cur_scene == jUIManager.SCENELIST.scMain;
+		return jUIManager.inst.cur_scene == jUIManager.SCENELIST.scMain;
 	}
 
 	#region - - - - - - Name and flags - - - - - -
@@ -363,7 +363,7 @@ public class jUserData : MonoSingleton<jUserData> {
 	public int getCurrentHighestFishPrice() {
 		int baitLevel = getBaitLevel();
 		int price = 0;
-		foreach (FisheryItemData fish in MonoSingleton<jFishAndMaterialData>.inst.getFishData()) {
+		foreach (FisheryItemData fish in jFishAndMaterialData.inst.getFishData()) {
 			if (fish.level <= baitLevel && fish.price > price) {
 				price = fish.price;
 			}
