@@ -139,7 +139,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
 
             if( distance_ < Data_Appellation[i].totalDistance ) {       //칭호 구간 안에 들었을 경우
                 appellationIndex = i + 1;
-                this.nextDistance = 0;
+                nextDistance = 0;
                 // For every record after the first, the distance is measured from the end of the
                 // previous record. nextDistance also starts from that total, so it stays an
                 // absolute distance.
@@ -235,7 +235,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     private IEnumerator addMapDistance() {
         int speed_ship = jUserData.inst.getFishBoatSpeed();
 
-        float distance = (float) speed_ship/3600f;
+        float distance = speed_ship/3600f;
 
         yield return new WaitForSeconds(1f);
 
@@ -377,13 +377,13 @@ public class jMainManager : MonoSingleton<jMainManager> {
 
 
         if( jUserDefine.backgroundIndex == 1 ) {
-            GameObject obj_bg = Instantiate( Resources.Load<GameObject>( "BG/BG_Day" ) as GameObject );
+            GameObject obj_bg = Instantiate( Resources.Load<GameObject>( "BG/BG_Day" ) );
             obj_bg.transform.parent = object_Bg.transform;
             obj_bg.transform.localScale = Vector3.one;
             obj_bg.transform.localPosition = Vector3.zero;
             sprite_Island.color = Color.white;
         } else {
-            GameObject obj_bg = Instantiate( Resources.Load<GameObject>( "BG/BG_Night" ) as GameObject ) ;
+            GameObject obj_bg = Instantiate( Resources.Load<GameObject>( "BG/BG_Night" ) ) ;
             obj_bg.transform.parent = object_Bg.transform;
             obj_bg.transform.localScale = Vector3.one;
             obj_bg.transform.localPosition = Vector3.zero;
@@ -854,12 +854,12 @@ public class jMainManager : MonoSingleton<jMainManager> {
 
 
 
-        GameObject obj_fishBoot = Instantiate( Resources.Load<GameObject>( "FishBoat/FishBoat_" + level_fishboat.ToString("00") ) as GameObject );
-        obj_fishBoot.name = "FishBoat_" + level_fishboat.ToString("00");
-        obj_fishBoot.transform.parent = object_FishBoat.transform;
-        obj_fishBoot.transform.localScale = Vector3.one;
-        obj_fishBoot.transform.localPosition = Vector3.zero;
-        obj_fishBoot.transform.localRotation = Quaternion.identity;
+        GameObject obj_fishBoat = Instantiate( Resources.Load<GameObject>( "FishBoat/FishBoat_" + level_fishboat.ToString("00") ) );
+        obj_fishBoat.name = "FishBoat_" + level_fishboat.ToString("00");
+        obj_fishBoat.transform.parent = object_FishBoat.transform;
+        obj_fishBoat.transform.localScale = Vector3.one;
+        obj_fishBoat.transform.localPosition = Vector3.zero;
+        obj_fishBoat.transform.localRotation = Quaternion.identity;
 
         List<UpgradeData> upgradeData_FishBoat = jUpgradeDataManager.getUpgradeData_FishBoat();
         // The speed always comes from the upgrade level row (level - 1). This is separate from
@@ -909,13 +909,13 @@ public class jMainManager : MonoSingleton<jMainManager> {
             if( level_FisherMan > 8 ) {
                 label_FishingCount.text = "8人";
             } else {
-                label_FishingCount.text = "" + level_FisherMan + "人";
+                label_FishingCount.text = level_FisherMan + "人";
             }
         } else {
             if( level_FisherMan > 8 ) {
                 label_FishingCount.text = "8 men";
             } else {
-                label_FishingCount.text = "" + level_FisherMan + " men";
+                label_FishingCount.text = level_FisherMan + " men";
             }
         }
     }
@@ -932,8 +932,8 @@ public class jMainManager : MonoSingleton<jMainManager> {
 
 
         // The value is capped at 100, and the cast truncates it, so 99.9 shows as 99%.
-        float param = Mathf.Min( 100, (float)(presentValue*100)/(float)totalValue );
-        label_FisheryPercent.text = (int)param + "%";
+        float percent = Mathf.Min( 100, (float)(presentValue*100)/totalValue );
+        label_FisheryPercent.text = (int)percent + "%";
         jQuestManager.inst.refreshQuestMark();
     }
 
@@ -980,8 +980,6 @@ public class jMainManager : MonoSingleton<jMainManager> {
     #region - - - - - - GUI - - - - - -
 
     void OnGUI() {
-        float width = 120f;
-        float height = 60f;
     }
 
     #endregion
@@ -1301,8 +1299,8 @@ public class jMainManager : MonoSingleton<jMainManager> {
         object_Buttons_Side.SetActive( true );
     }
 
-    public void setMenuButtonEnable( bool enble_ ) {
-        enableMenuButton = enble_;
+    public void setMenuButtonEnable( bool enable_ ) {
+        enableMenuButton = enable_;
     }
 
     #endregion
@@ -1456,7 +1454,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     public void startFeverTime() {
         GameObject obj_Pre = Resources.Load<GameObject>( "MainScene/Object_FeverTime" );
 
-        GameObject obj_Box = Instantiate( obj_Pre ) as GameObject;
+        GameObject obj_Box = Instantiate( obj_Pre );
         obj_Box.transform.SetParent( transform_EventParent );
         obj_Box.transform.localScale = Vector3.one;
         obj_Box.transform.localPosition = Vector3.zero;
@@ -1478,7 +1476,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     public void showSeaMonster() {
         GameObject obj_Pre = Resources.Load<GameObject>( "MainScene/Object_SeaMonster" );
 
-        GameObject obj_Box = Instantiate( obj_Pre ) as GameObject;
+        GameObject obj_Box = Instantiate( obj_Pre );
         obj_Box.transform.SetParent( transform_EventParent );
         obj_Box.transform.localScale = Vector3.one;
         obj_Box.transform.localPosition = Vector3.zero;
@@ -1497,7 +1495,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     public void showMysteryIsland() {
         GameObject obj_Pre = Resources.Load<GameObject>( "MainScene/Object_MysteryIsland" );
 
-        GameObject obj_Box = Instantiate( obj_Pre ) as GameObject;
+        GameObject obj_Box = Instantiate( obj_Pre );
         obj_Box.transform.SetParent( transform_EventParent );
         obj_Box.transform.localScale = Vector3.one;
         obj_Box.transform.localPosition = Vector3.zero;
@@ -1515,7 +1513,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     public void showNaturalDisaster() {
         GameObject obj_Pre = Resources.Load<GameObject>( "MainScene/Object_Disaster" );
 
-        GameObject obj_Box = Instantiate( obj_Pre ) as GameObject;
+        GameObject obj_Box = Instantiate( obj_Pre );
         obj_Box.transform.SetParent( transform_EventParent );
         obj_Box.transform.localScale = Vector3.one;
         obj_Box.transform.localPosition = Vector3.zero;
@@ -1533,7 +1531,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     public void showTreasure( jTreasureManager.TreasureMode mode = jTreasureManager.TreasureMode.TreasureMode_TreasureBox, int index = 0 ) {
         GameObject obj_Pre = Resources.Load<GameObject>( "MainScene/Object_Treasure" );
 
-        GameObject obj_Box = Instantiate( obj_Pre ) as GameObject;
+        GameObject obj_Box = Instantiate( obj_Pre );
         obj_Box.transform.SetParent( transform_EventParent );
         obj_Box.transform.localScale = Vector3.one;
         obj_Box.transform.localPosition = Vector3.zero;
@@ -1552,7 +1550,7 @@ public class jMainManager : MonoSingleton<jMainManager> {
     public void showTunaAuction() {
         GameObject obj_Pre = Resources.Load<GameObject>( "MainScene/Object_Tuna" );
 
-        GameObject obj_Box = Instantiate( obj_Pre ) as GameObject;
+        GameObject obj_Box = Instantiate( obj_Pre );
         obj_Box.transform.SetParent( transform_EventParent );
         obj_Box.transform.localScale = Vector3.one;
         obj_Box.transform.localPosition = Vector3.zero;
