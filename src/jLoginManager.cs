@@ -60,10 +60,10 @@ public class jLoginManager : MonoBehaviour {
 		string ment_ = string.Empty; 
 		if(jUIManager.inst.isJapanese() ){
 			ment_ = "すでにデータが存在します。上書き保存をしますか。\n（元のデータでプレイする場合は、\n読み込みボタンを押してください。）";
-			jSimplePopupManager.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, new jSimplePopupManager.POPUP_CALLBACK(callBack_Overwrite), string.Empty, new jSimplePopupManager.POPUP_CALLBACK(callBack_Load), string.Empty, "読み込み", "上書き保存");
+			jSimplePopupManager.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, callBack_Overwrite, string.Empty, callBack_Load, string.Empty, "読み込み", "上書き保存");
 		}else{
 			ment_ = "We found your previous game data.\nWould you like to overwrite it with new data?\n(If you want to continue your previous game, please touch the load button.)";
-			jSimplePopupManager.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, new jSimplePopupManager.POPUP_CALLBACK(callBack_Overwrite), string.Empty, new jSimplePopupManager.POPUP_CALLBACK(callBack_Load), string.Empty, "Load", "Overwrite");
+			jSimplePopupManager.inst.showSimplePopup( ment_, 2.0f, jSimplePopupManager.PopupType.PopupType_Select, callBack_Overwrite, string.Empty, callBack_Load, string.Empty, "Load", "Overwrite");
 		}
 		
 	}

@@ -34,7 +34,7 @@ public class jParseManager : MonoBehaviour {
         // A second copy destroys itself, so only the first instance handles callbacks and login
         // events.
         if (s_instance != null && inst != this) {
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         } else {
             // The instance is found by scene search, not taken from this, so Awake on a component
             // outside the scene still points at the one in it.
@@ -61,9 +61,9 @@ public class jParseManager : MonoBehaviour {
     void Start() {
         // The callbacks are hooked in Start, so any load that finishes before Start reaches no
         // handler here.
-        BecomeParseServer.dataLoadFail = new BecomeParseServer.parseDelegate(dataLoadFail);
-        BecomeParseServer.dataLoadSuccess = new BecomeParseServer.parseDelegate(dataLoadSuccess);
-        BecomeParseServer.dataLoadNotFound = new BecomeParseServer.parseDelegate(dataLoadNotFound);
+        BecomeParseServer.dataLoadFail = dataLoadFail;
+        BecomeParseServer.dataLoadSuccess = dataLoadSuccess;
+        BecomeParseServer.dataLoadNotFound = dataLoadNotFound;
     }
 
     /// <summary>
@@ -220,10 +220,10 @@ public class jParseManager : MonoBehaviour {
                 IDictionary<string, object> genies = obj.Get<Dictionary<string, object>>("UserData_Reward_Puzzle");
                 if (genies.Count > 0) {
                     foreach (var item in genies) {
-                        string genie_key = System.Convert.ToString(item.Value);
+                        string genie_value = System.Convert.ToString(item.Value);
                         // Flags come back as the strings "1" or "0", matching how setUserData
                         // writes them; only "1" marks a reward as taken.
-                        if (genie_key.Equals("1")) {
+                        if (genie_value.Equals("1")) {
                             jUserData.inst.setPuzzleRewardState(int.Parse(item.Key));
                         }
                     }
@@ -232,12 +232,12 @@ public class jParseManager : MonoBehaviour {
                 //쿠폰
                 List<object> userCouponQuiz = obj.Get<List<object>>("UserData_Reward_Coupon");
                 if (userCouponQuiz.Count > 0) {
-                    List<string> froms = new List<string>();
+                    List<string> codes = new List<string>();
                     for (int i = 0; i < userCouponQuiz.Count; i++) {
-                        string from = System.Convert.ToString(userCouponQuiz[i]);
-                        froms.Add(from);
+                        string code = System.Convert.ToString(userCouponQuiz[i]);
+                        codes.Add(code);
                     }
-                    jCouponQuizManager.inst.setUsedCouponQuiz(froms);
+                    jCouponQuizManager.inst.setUsedCouponQuiz(codes);
                 }
 
                 //리셋 카운트
@@ -589,10 +589,10 @@ public class jParseManager : MonoBehaviour {
         quest.Add(jQuestManager.getRequest(2));
         quest.Add(jQuestManager.getRequest(3));
 
-        IList<int> posianList = new List<int>();
+        IList<int> potionList = new List<int>();
         // Four potion slots, read back by position as ids 1 to 4.
         for (int i = 0; i < 4; i++) {
-            posianList.Add(jUserData.inst.getPosionCount(i + 1));
+            potionList.Add(jUserData.inst.getPosionCount(i + 1));
         }
 
         IDictionary<string, int> seaMonsters = new Dictionary<string, int>();
@@ -613,13 +613,13 @@ public class jParseManager : MonoBehaviour {
         }
 
         //쿠폰 퀴즈
-        List<string> froms = jCouponQuizManager.inst.getUsedCouponQuiz();
+        List<string> codes = jCouponQuizManager.inst.getUsedCouponQuiz();
 
         // Seven masters item slots; level and value lists run side by side by index.
-        int can_item_level_index_Max = 7;
+        int mastersCount = 7;
         IList<int> mastersItemLevel = new List<int>();
         IList<int> mastersItemValue = new List<int>();
-        for (int i = 0; i < can_item_level_index_Max; i++) {
+        for (int i = 0; i < mastersCount; i++) {
             mastersItemLevel.Add(jUserData.inst.getMastersItemLevel(i + 1));
             mastersItemValue.Add(jUserData.inst.getMastersItemValue(i + 1));
         }
@@ -643,10 +643,10 @@ public class jParseManager : MonoBehaviour {
         userData.UserData_Jewel = jUserData.inst.getJewel();
         userData.UserData_Blackpearl = jUserData.inst.getBlackPearl();
         userData.UserData_Lottery = jUserData.inst.getLottery();
-        userData.UserData_Posion = posianList;
+        userData.UserData_Posion = potionList;
         userData.UserData_Seamonster = seaMonsters;
         userData.UserData_Reward_Puzzle = genies;
-        userData.UserData_Reward_Coupon = froms;
+        userData.UserData_Reward_Coupon = codes;
         userData.UserData_ResetCount = jUserData.inst.getResetCount();
         userData.UserData_MastersItem_Level = mastersItemLevel;
         userData.UserData_MastersItem_Value = mastersItemValue;

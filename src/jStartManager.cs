@@ -102,7 +102,7 @@ public class jStartManager : MonoSingleton<jStartManager> {
 	}
 
 	GameObject addPopup(string path) {
-		GameObject popup = Instantiate(Resources.Load<GameObject>(path)) as GameObject;
+		GameObject popup = Instantiate(Resources.Load<GameObject>(path));
 		popup.transform.SetParent(transform);
 		popup.transform.localScale = Vector3.one;
 		return popup;
