@@ -13,7 +13,7 @@ public class jCommonManager : MonoSingleton<jCommonManager>
 	{
 		GameObject obj_resource = Resources.Load<GameObject>("CommonScene/Object_Encyclopedia");
 		
-		GameObject ency_ = Instantiate( obj_resource ) as GameObject;
+		GameObject ency_ = Instantiate( obj_resource );
 		ency_.transform.SetParent( transform_Parent );
 		ency_.transform.localScale = Vector3.one;
 		ency_.transform.localPosition = Vector3.zero;
@@ -24,7 +24,7 @@ public class jCommonManager : MonoSingleton<jCommonManager>
 	public void hideEncyclopedia()
 	{
 		// Closes only the first encyclopedia found; does nothing when none is open.
-		jEncyclopediaManager obj_ency = (jEncyclopediaManager)FindObjectOfType(typeof(jEncyclopediaManager));
+		jEncyclopediaManager obj_ency = FindObjectOfType<jEncyclopediaManager>();
 		if(obj_ency != null ){
 			obj_ency.hideEncyclopedia();	
 		}

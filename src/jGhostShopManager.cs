@@ -35,24 +35,18 @@ public class jGhostShopManager : MonoBehaviour {
 	/// Rows for the item in currentIndex, ordered by level; row N describes buying level N+1, so
 	/// index by the current level.
 	/// </summary>
-	private List<GhostShopItemData> currentObjects;
+	private List<GhostShopItemData> currentItemData;
 	
 	// 현재 아이템 데이터 가져오기
 	private List<GhostShopItemData> getGhostShopItemData(int type){
-		List<GhostShopItemData> datas;
-		
 		// Each item has its own data file, suffixed with the item number (1-based, same as
 		// currentIndex).
-		datas = XmlParser.Read<GhostShopItemData>(jUserDefine.localeCode + "/GhostShopItemData/GhostShopItemData" + type, false, false);
-		
-		return datas;
+		return XmlParser.Read<GhostShopItemData>(jUserDefine.localeCode + "/GhostShopItemData/GhostShopItemData" + type, false, false);
 	}
 	
 	// 성장판 판매 금액 (레벨에 따른)
 	private int getGhostShopSaleValue(int level){
-		List<GhostShopSaleData> datas;
-		
-		datas = XmlParser.Read<GhostShopSaleData>(jUserDefine.localeCode + "/GhostShopItemData/GhostShopSaleData", false, false);
+		List<GhostShopSaleData> datas = XmlParser.Read<GhostShopSaleData>(jUserDefine.localeCode + "/GhostShopItemData/GhostShopSaleData", false, false);
 		
 		// A level with no row in the sale table pays 0 pearls.
 		int nReturn = 0;
@@ -273,9 +267,7 @@ public class jGhostShopManager : MonoBehaviour {
 		
 		// The item number is read from the last two characters of the button's name, so buttons
 		// must end in two digits, e.g. "...05" or "...13".
-		int selectedIndex = int.Parse(button.name.Substring(button.name.Length - 2, 2));
-
-		currentIndex = selectedIndex;
+		currentIndex = int.Parse(button.name.Substring(button.name.Length - 2, 2));
 		
 		object_List.SetActive(false);
 		object_Detail.SetActive(true);
@@ -306,9 +298,9 @@ public class jGhostShopManager : MonoBehaviour {
 	
 	// 리프레쉬 상세
 	private void refreshDetail(){
-		currentObjects = getGhostShopItemData(currentIndex);
+		currentItemData = getGhostShopItemData(currentIndex);
 		
-		Debug.Log (currentObjects.Count);
+		Debug.Log (currentItemData.Count);
 	
 		int level = jUserData.inst.getGhostShopItemLevel(currentIndex);
 		// At max level the last row is shown and the price box is hidden, so it can't be bought.
@@ -321,7 +313,7 @@ public class jGhostShopManager : MonoBehaviour {
 			object_MoneyBox.SetActive(true);
 		}
 		
-		label_Name.text = currentObjects[level].level + " " + currentObjects[level].name;
+		label_Name.text = currentItemData[level].level + " " + currentItemData[level].name;
 		
 		// 스프라이트 구분
 		if(currentIndex == 6 
@@ -341,10 +333,10 @@ public class jGhostShopManager : MonoBehaviour {
 		else{
 			label_Desc1.text = "Upgrade " + jUserData.inst.getGhostShopItemName(currentIndex) + " to the next level!";
 		}
-		label_Desc2.text = currentObjects[level].desc;
-		label_Price.text = currentObjects[level].money.ToString("N0");
+		label_Desc2.text = currentItemData[level].desc;
+		label_Price.text = currentItemData[level].money.ToString("N0");
 		
-		jDialogueManager.inst.showDialogue(string.Empty, currentObjects[level].ment, true);
+		jDialogueManager.inst.showDialogue(string.Empty, currentItemData[level].ment, true);
 		jDialogueManager.inst.hideMainCharacter();
 		jDialogueManager.inst.showSideCharacter();
 	}
@@ -354,7 +346,7 @@ public class jGhostShopManager : MonoBehaviour {
 	public void clickedButton_Purchase(){
 		int level = jUserData.inst.getGhostShopItemLevel(currentIndex);
 		// Uses the current level as the row, the same as the detail view shows.
-		int money = currentObjects[level].money;
+		int money = currentItemData[level].money;
 		
 		if(currentIndex == 13){
 			if(money > jUserData.inst.getJewel()){
@@ -373,7 +365,7 @@ public class jGhostShopManager : MonoBehaviour {
 
 		// Every non-digit, including signs and decimal points, is stripped from the effect text,
 		// so "+15%" stores 15.
-		string str_value = Regex.Replace(currentObjects[level].effect, @"\D", string.Empty);
+		string str_value = Regex.Replace(currentItemData[level].effect, @"\D", string.Empty);
 		
 		// Level and value are both written before the currency is taken away, and the purchase has
 		// already passed the balance check.
@@ -392,7 +384,7 @@ public class jGhostShopManager : MonoBehaviour {
 		}
 
 		// 최대 레벨이면 닫기
-		if((level + 1) == currentObjects.Count){
+		if((level + 1) == currentItemData.Count){
 			clickedButton_Cancel();	
 		}
 		else{
@@ -402,7 +394,7 @@ public class jGhostShopManager : MonoBehaviour {
 		//업그레이드 하자마자 적용시킬 것.
 		if(currentIndex == 3){	//금고 보관금
 			int v = int.Parse(str_value);
-			jUserDefine.ghostShopItemValue_Treasure = ((100 + v) / 100f);
+			jUserDefine.ghostShopItemValue_Treasure = (100 + v) / 100f;
 		}
 		else if(currentIndex == 5){	//재료 제작
 			int v = int.Parse(str_value);

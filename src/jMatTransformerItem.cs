@@ -68,16 +68,12 @@ public class jMatTransformerItem : MonoBehaviour {
 		// The last material has no next tier, so its description is left empty.
 		if(itemIndex < jUserData.Material_Index_Max){
 			FisheryItemData nextData = jMainManager.inst.getMaterialData_Unit(itemIndex + 1);
-			string labelText = string.Empty;
-
 			if(jUIManager.inst.isJapanese()){
-				labelText = string.Format("{0}{1}個と{2}ゴールドを使って、\n{3}1個をゲットできます。", currentData.name, transformCost, transformGold.ToString("N0"), nextData.name);
+				label_desc.text = string.Format("{0}{1}個と{2}ゴールドを使って、\n{3}1個をゲットできます。", currentData.name, transformCost, transformGold.ToString("N0"), nextData.name);
 			}
 			else{
-				labelText = string.Format("You can obtain 1 {0}\nby using {1} {2} and {3} gold.", nextData.name, transformCost, currentData.name, transformGold.ToString("N0"));
+				label_desc.text = string.Format("You can obtain 1 {0}\nby using {1} {2} and {3} gold.", nextData.name, transformCost, currentData.name, transformGold.ToString("N0"));
 			}
-			
-			label_desc.text = labelText;
 		}
 		else{
 			label_desc.text = string.Empty;

@@ -138,12 +138,10 @@ public class jPet : MonoBehaviour {
 
 	private void refreshTimer() {
 
-		double minute1;
 		// Uses the Minutes and Seconds components, not totals, so one hour or more left shows only
 		// the minutes past the hour. A past endTime gives negative parts, which are clamped to 00.
-		minute1 = (endTime - DateTime.Now).Minutes;
-		double second1;
-		second1 = (endTime - DateTime.Now).Seconds;
+		double minute1 = (endTime - DateTime.Now).Minutes;
+		double second1 = (endTime - DateTime.Now).Seconds;
 
 		if (minute1 < 0) {
 			minute1 = 0;
@@ -153,45 +151,45 @@ public class jPet : MonoBehaviour {
 			second1 = 0;
 		}
 
-		string fake = "(" + minute1.ToString ("00") + ":" + second1.ToString ("00") + ")";
+		string countdown = "(" + minute1.ToString ("00") + ":" + second1.ToString ("00") + ")";
 
 
         if (jUIManager.inst.isJapanese())
         {
             if (petIndex == 1)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " イルカ " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " イルカ " + countdown;
             }
             else if (petIndex == 2)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " オウム " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " オウム " + countdown;
             }
             else if (petIndex == 3)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " ラバ－ダック " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " ラバ－ダック " + countdown;
             }
             else if (petIndex == 4)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " 人魚姫 " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " 人魚姫 " + countdown;
             }
         }
         else
         {
             if (petIndex == 1)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " Dolphin " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " Dolphin " + countdown;
             }
             else if (petIndex == 2)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " Fruti " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " Fruti " + countdown;
             }
             else if (petIndex == 3)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " Rubber Duck " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " Rubber Duck " + countdown;
             }
             else if (petIndex == 4)
             {
-                label_Info_Title.text = "Lv." + currentPetLevel + " Princes Mermaid " + fake;
+                label_Info_Title.text = "Lv." + currentPetLevel + " Princes Mermaid " + countdown;
             }
         }
 
@@ -429,7 +427,7 @@ public class jPet : MonoBehaviour {
                 jUserData.inst.addGold(myGold, true);
             }
 			
-			DateTime serverTimeDate = DateTime.ParseExact(dateStr, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+			DateTime serverTimeDate = DateTime.ParseExact(dateStr, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			
 			Debug.Log ("현재시간 저장 : " + serverTimeDate.ToString ());
 			
@@ -498,7 +496,7 @@ public class jPet : MonoBehaviour {
 				jUserDefine.isNetworkDisconnected = false;
 			}
 			
-			DateTime serverTimeDate = DateTime.ParseExact (dateStr, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+			DateTime serverTimeDate = DateTime.ParseExact (dateStr, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			
 			
 			Debug.Log ("체크 서버 시간 : " + serverTimeDate.ToString ());

@@ -116,9 +116,7 @@ public class jPopupMenuManager : MonoBehaviour
         {
             fishMapManager.refreshMap();
 
-            float tmpDist = jUserData.inst.getDistance();
-
-            label_Distance.text = tmpDist.ToString("N1") + "km";
+            label_Distance.text = jUserData.inst.getDistance().ToString("N1") + "km";
         }
     }
 

@@ -49,8 +49,8 @@ public class jPosion : MonoBehaviour
             return;
         }
 
-        string err = json.GetField("code").str;
-        if (err.Equals("Y"))
+        string code = json.GetField("code").str;
+        if (code.Equals("Y"))
         {
             string serverTime = json.GetField("desc").str;
             if (serverTime == null)
@@ -99,8 +99,8 @@ public class jPosion : MonoBehaviour
             return;
         }
 
-        string err = json.GetField("code").str;
-        if (err.Equals("Y"))
+        string code = json.GetField("code").str;
+        if (code.Equals("Y"))
         {
             string serverTime = json.GetField("desc").str;
             if (serverTime == null)
@@ -176,8 +176,8 @@ public class jPosion : MonoBehaviour
             return;
         }
 
-        string err = json.GetField("code").str;
-        if (err.Equals("Y"))
+        string code = json.GetField("code").str;
+        if (code.Equals("Y"))
         {
             string serverTime = json.GetField("desc").str;
             if (serverTime == null)

@@ -150,9 +150,7 @@ public class jPuzzleManager : MonoBehaviour {
 
         // Tabs are identified by the last digit of the button name, so only tabs 1–9 can be
         // reached.
-        int tmpIndex = int.Parse(button.name.Substring(button.name.Length - 1, 1));
-
-        showTab(tmpIndex);
+        showTab(int.Parse(button.name.Substring(button.name.Length - 1, 1)));
     }
 
     // 보상 받기

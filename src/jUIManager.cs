@@ -35,7 +35,7 @@ public class jUIManager : MonoSingleton<jUIManager> {
 	}
 
 	public static void gotoScene(SCENELIST scene) {
-		jUserDefine.ghostShopItemValue_Treasure = ((100 + jUserData.inst.getGhostShopItemValue(3)) / 100f);
+		jUserDefine.ghostShopItemValue_Treasure = (100 + jUserData.inst.getGhostShopItemValue(3)) / 100f;
 		jUserDefine.ghostShopItemValue_Material = jUserData.inst.getGhostShopItemValue(5) * 150;
 		inst.cur_scene = scene;
 		inst.StartCoroutine(inst.loadScene(scene));

@@ -428,7 +428,7 @@ public class jUserData : MonoSingleton<jUserData> {
 			return;
 		}
 		if (index == 3) {
-			jUserDefine.ghostShopItemValue_Treasure = ((100 + value) / 100f);
+			jUserDefine.ghostShopItemValue_Treasure = (100 + value) / 100f;
 		} else if (index == 5) {
 			jUserDefine.ghostShopItemValue_Material = value * 150;
 		}
